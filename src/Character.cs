@@ -128,7 +128,7 @@ public class Character : MonoBehaviour
 	private void GetDirect()
 	{
 		//마우스 조작 방식
-		if(OptionManager.Instance.e_ControlType == OptionManager.E_ControlType.MOUSE)
+		if(OptionManager.Instance.e_ControlType == OptionManager.E_ControlType.SWIPE)
 		{
 			//마우스가 처음으로 눌렸을때
 			if(Input.GetMouseButtonDown(0))
@@ -520,7 +520,7 @@ public class Character : MonoBehaviour
 
 		// The mouse-down check sits inside the held check, so ChargeTime starts at 1.5 on the
 		// press frame.
-		if(Input.GetMouseButton(0) && OptionManager.Instance.e_ControlType == OptionManager.E_ControlType.MOUSE)
+		if(Input.GetMouseButton(0) && OptionManager.Instance.e_ControlType == OptionManager.E_ControlType.SWIPE)
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
@@ -600,7 +600,7 @@ public class Character : MonoBehaviour
 		else if(ChargeTime > 1.5f)
 		{
 			// 차지 충전이 잘못될때가 있어서 추가했음.
-			if(OptionManager.Instance.e_ControlType == OptionManager.E_ControlType.MOUSE)
+			if(OptionManager.Instance.e_ControlType == OptionManager.E_ControlType.SWIPE)
 			{
 				return;	
 			}

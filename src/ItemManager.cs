@@ -8,6 +8,7 @@ using UnityEngine;
 /// </summary>
 public class ItemManager : MonoBehaviour
 {
+    public enum ITEM_LIST { DAMAGE_UP, ATTACK_INCREASE, RECOVER, RANGE_INCREASE, SHILED, SUMMON_ARCHER, SUMMON_WIZARD }
     /// <summary>
     /// Store IDs of the items currently equipped, in the order they were picked. It is static, so
     /// it outlives this screen and is cleared both here and in MainManager.Start.

@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PopupManager : MonoBehaviour {
 
+	public enum PopupKind { OTHER_ERROR = 15, CUBEEXCHAGOLD_CHECK = 101, LACK_OF_GOLD = 103, LOGIN_MANAGER_BTN = 108, REAL_PAYMENT_CHECK = 201 }
 	private static PopupManager _instance;
 
 	/* OBJECT */

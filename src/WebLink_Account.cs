@@ -1,0 +1,465 @@
+using UnityEngine;
+using System;
+using System.Net;
+using System.IO;
+using System.Text;
+using SimpleJSON;
+using System.Reflection;
+
+public class WebLink_Account : MonoBehaviour {
+
+	private static WebLink_Account _instance = null;
+	
+	private string _requestResult = string.Empty;
+	
+	private int m_nRequestRepeatCnt;
+	
+	private float m_fLastApiCallTime;
+	
+	private string m_szLastApiCallName = string.Empty;
+
+	public WebLink_Account()
+	{
+
+	}
+	
+	/// <summary>
+	/// Server login after the Google sign-in. No login key exists yet, so the request is encoded
+	/// with the base key. On success the login key, user code and nickname go to UserInfo, and the
+	/// review flag and ad counters stay in the packet for MainManager and AdManager.
+	/// </summary>
+	public bool LoginChk()
+	{
+		string szResult = string.Empty;
+		JSONNode node = null;
+		
+		MethodBase myClassName = MethodBase.GetCurrentMethod();
+		if (IsImmediatelyCall (myClassName.Name) == true)
+		                     return false;
+		
+		packet_LoginChk stPacket = UserInfo.Instance.m_packet_LoginChk;
+		stPacket.input_GoogleID = UserInfo.Instance.GOOGLE_ID;
+		stPacket.input_UUID = UserInfo.Instance.UserUUID;
+		// input_tk already holds the push token (UserInfo.SetPushToken writes it there).
+		
+		try
+		{
+			string szURL = UserInfo.Instance.GetServerURL() + "LoginChk.asp";
+			string postdata = UserInfo.Instance.GetOsTypeParam() + "&" + UserInfo.Instance.GetVersionParam() + "&" + UserInfo.Instance.LanguageID()
+				+ "&GoogleID=" + stPacket.input_GoogleID + "&UUID=" + stPacket.input_UUID + "&tk=" + stPacket.input_tk;
+			Debug.Log("LoginChk Request:" + szURL + "?" + postdata);
+			szResult = RequestPostBase(szURL, postdata);
+			Debug.Log("LoginChk Result:" + szResult);
+			
+			node = JSONNode.Parse (szResult);
+			stPacket.success = node["success"];
+			stPacket.error = node["error"];
+		}
+		catch (WebException err)
+		{
+			if (err.Status == WebExceptionStatus.Timeout || err.Status == WebExceptionStatus.ReceiveFailure)
+			{
+				int nCnt = GetRequestRepeatCnt ();
+				
+				if (GetRequestRepeatCnt() < 3)
+				{
+					SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
+					
+                    return LoginChk();
+				}
+				else
+				{
+					RequestExceptionTimeout (err, (string)myClassName.Name);
+				}
+			}
+			else
+			{
+                RequestWebException (err, (string)myClassName.Name);
+			}			
+			return false;
+		}
+        catch (Exception err)
+        {
+			RequestSystemException (err, (string)myClassName.Name);
+            return false;
+        }
+		
+		if (stPacket.success.Equals ("yes"))
+		{
+			stPacket.m_loginkey = node["LoginKey"];
+			stPacket.m_usercode = node["UserCode"];
+			stPacket.m_nickname = node["NickName"];
+			stPacket.m_iReviewChk = node["ReviewChk"].AsInt;
+			
+			stPacket.m_iUnityAdsRandNum = node["UnityAdsRandNum"].AsInt;
+			stPacket.m_iUnityAdsRemainDailyCnt = node["UnityAdsRemainDailyCnt"].AsInt;
+			stPacket.m_iAdColonyRandNum = node["AdColonyRandNum"].AsInt;
+			stPacket.m_iAdColonyRemainDailyCnt = node["AdColonyRemainDailyCnt"].AsInt;
+			stPacket.m_iVungleRandNum = node["VungleRandNum"].AsInt;
+			stPacket.m_iVungleRemainDailyCnt = node["VungleRemainDailyCnt"].AsInt;
+			
+			UserInfo.Instance.SetLoginKey(stPacket.m_loginkey);
+			UserInfo.Instance.SetUserCode(stPacket.m_usercode);
+			// An empty nickname means none is registered yet; MainManager then opens the input.
+			if (string.IsNullOrEmpty(stPacket.m_nickname))
+				UserInfo.Instance.MY_NICKNAME = null;
+			else
+				UserInfo.Instance.MY_NICKNAME = stPacket.m_nickname;
+		}
+		else
+		{
+			if (System.Int32.Parse(stPacket.success) == 10005)
+			{
+				PopupManager.Instance.ShowPopup(System.Int32.Parse(stPacket.success), false);
+				return false;
+			}
+			else
+			{
+				int npopupstring = 401;
+				PopupManager.Instance.ShowPopup(npopupstring, false);
+				return false;
+			}
+		}
+		
+		SetRequestRepeatCnt (0, myClassName.Name);
+		
+		return true;
+	}
+	
+	/// <summary>
+	/// Returns true only when the server takes the name; UserInfo.MY_NICKNAME is set then.
+	/// </summary>
+	public bool RegNickName()
+	{
+		string szResult = string.Empty;
+		JSONNode node = null;
+		
+		MethodBase myClassName = MethodBase.GetCurrentMethod();
+		if (IsImmediatelyCall (myClassName.Name) == true)
+		                     return false;
+		
+		packet_RegNickName stPacket = UserInfo.Instance.m_packet_RegNickName;
+		
+		try
+		{
+			string szURL = UserInfo.Instance.GetServerURL() + "RegNickName.asp";
+			string postdata = UserInfo.Instance.GetLoginKeyParam() + "&" + UserInfo.Instance.GetOsTypeParam() + "&" 
+				+ UserInfo.Instance.GetVersionParam() + "&" + UserInfo.Instance.LanguageID() + "&NickName=" + stPacket.input_NickName;
+			Debug.Log("RegNickName Request:" + szURL + "?" + UserInfo.Instance.GetUserCodeParam() + "&" + postdata);
+			szResult = RequestPost(szURL, postdata);
+			Debug.Log("RegNickName Result:" + szResult);
+			
+			node = JSONNode.Parse (szResult);
+			stPacket.success = node["success"];
+			stPacket.error = node["error"];
+		}
+		catch (WebException err)
+		{
+			if (err.Status == WebExceptionStatus.Timeout || err.Status == WebExceptionStatus.ReceiveFailure)
+			{
+				int nCnt = GetRequestRepeatCnt ();
+				
+				if (GetRequestRepeatCnt() < 3)
+				{
+					SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
+					
+                    return RegNickName();
+				}
+				else
+				{
+					RequestExceptionTimeout (err, (string)myClassName.Name);
+				}
+			}
+			else
+			{
+                RequestWebException (err, (string)myClassName.Name);
+			}			
+			return false;
+		}
+        catch (Exception err)
+        {
+			RequestSystemException (err, (string)myClassName.Name);
+            return false;
+        }
+		
+		if (stPacket.success.Equals ("yes"))
+		{
+			UserInfo.Instance.MY_NICKNAME = stPacket.input_NickName;
+		}
+		else
+		{
+			if (System.Int32.Parse(stPacket.success) == 10005)
+			{
+				PopupManager.Instance.ShowPopup(System.Int32.Parse(stPacket.success), false);
+				return false;
+			}
+			else
+			{
+				int npopupstring = 401;
+				PopupManager.Instance.ShowPopup(npopupstring, false);
+				return false;
+			}
+		}
+		
+		SetRequestRepeatCnt (0, myClassName.Name);
+		
+		return true;
+	}
+	
+	/// <summary>
+	/// Sends the push setting (isPushOn 0 = on, 1 = off) with the current push token.
+	/// </summary>
+	public void PushToken()
+	{
+		string szResult = string.Empty;
+		JSONNode node = null;
+		
+		MethodBase myClassName = MethodBase.GetCurrentMethod();
+		if (IsImmediatelyCall (myClassName.Name) == true)
+		                     return;
+		
+		packet_PushToken stPacket = UserInfo.Instance.m_packet_PushToken;
+		
+		try
+		{
+			string szURL = UserInfo.Instance.GetServerURL() + "PushToken.asp";
+			string postdata = UserInfo.Instance.GetLoginKeyParam() + "&" + UserInfo.Instance.GetOsTypeParam() + "&" 
+				+ UserInfo.Instance.GetVersionParam() + "&" + UserInfo.Instance.LanguageID() + "&isPushOn=" + stPacket.isPushOn + "&tk=" + UserInfo.Instance.m_packet_LoginChk.input_tk;
+			Debug.Log("PushToken Request:" + szURL + "?" + UserInfo.Instance.GetUserCodeParam() + "&" + postdata);
+			szResult = RequestPost(szURL, postdata);
+			Debug.Log("PushToken Result:" + szResult);
+			
+			node = JSONNode.Parse (szResult);
+			stPacket.success = node["success"];
+			stPacket.error = node["error"];
+		}
+		catch (WebException err)
+		{
+			if (err.Status == WebExceptionStatus.Timeout || err.Status == WebExceptionStatus.ReceiveFailure)
+			{
+				int nCnt = GetRequestRepeatCnt ();
+				
+				if (GetRequestRepeatCnt() < 3)
+				{
+					SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
+					
+                    PushToken();
+                    return;					
+				}
+				else
+				{
+					RequestExceptionTimeout (err, (string)myClassName.Name);
+				}
+			}
+			else
+			{
+                RequestWebException (err, (string)myClassName.Name);
+			}			
+			return;
+		}
+        catch (Exception err)
+        {
+			RequestSystemException (err, (string)myClassName.Name);
+            return;
+        }
+		
+		if (stPacket.success.Equals ("yes"))
+		{
+		}
+		else
+		{
+			if (System.Int32.Parse(stPacket.success) == 10005)
+			{
+				PopupManager.Instance.ShowPopup(System.Int32.Parse(stPacket.success), false);
+				return;
+			}
+			else
+			{
+				int npopupstring = 401;
+				PopupManager.Instance.ShowPopup(npopupstring, false);
+				return;
+			}
+		}
+		
+		SetRequestRepeatCnt (0, myClassName.Name);
+	}
+
+	//Exception
+	private void RequestExceptionTimeout(WebException err, string FuncName)
+	{
+		Debug.Log ("RequestExceptionTimeout : " + err);
+	}
+				
+	private void RequestWebException(WebException err, string FuncName)
+	{
+		Debug.Log ("RequestWebException : " + err);
+	}
+	
+	private void RequestSystemException(Exception err, string FuncName)
+	{
+
+	}
+	
+	/// <summary>
+	/// Form POST with 3000 ms timeouts; the payload is encoded with the login key, UserCode is sent
+	/// in clear.
+	/// </summary>
+	public string RequestPost(string url, string senddata)
+	{
+		HttpWebRequest req = null;
+			
+		req = (HttpWebRequest)HttpWebRequest.Create(url);
+		
+		req.Method = "POST";
+		req.ContentType = "application/x-www-form-urlencoded";
+		req.Timeout = 3000;
+		req.ReadWriteTimeout = 3000;
+		
+		if (UserInfo.Instance.GetParmEncode() == 1)
+		{
+			Utility.MakeKeyData(UserInfo.Instance.GetLoginKey());
+			senddata = "UserCode=" + UserInfo.Instance.GetUserCode() + "&Data=" + Utility.EncodeData(senddata);				
+		}
+		else
+		{
+			senddata = "UserCode=" + UserInfo.Instance.GetUserCode() + "&" + senddata;
+		}
+		
+		Debug.Log(url + "?" + senddata);
+			
+		using (Stream sm = req.GetRequestStream())
+		{				
+			UTF8Encoding ue = new UTF8Encoding();
+			byte[] sendBytes = ue.GetBytes(senddata);
+			
+			sm.Write(sendBytes, 0, sendBytes.Length);
+		}
+		
+		using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
+		{
+			using (Stream rs = res.GetResponseStream())
+			{
+				using (StreamReader sr = new StreamReader(rs, Encoding.UTF8))
+				{
+					_requestResult = sr.ReadToEnd();
+				}
+			}
+		}
+		
+		return _requestResult;
+	}
+	
+	/// <summary>
+	/// Uses the base key instead of the login key, so it can run before a login key exists.
+	/// </summary>
+	public string RequestPostBase(string url, string senddata)
+	{
+		HttpWebRequest req = null;
+
+		req = (HttpWebRequest)HttpWebRequest.Create(url);
+		
+		req.Method = "POST";
+		req.ContentType = "application/x-www-form-urlencoded";
+		req.Timeout = 100000;
+		
+		if (UserInfo.Instance.GetParmEncode() == 1)
+		{
+			Utility.MakeBaseKeyData();
+			senddata = "UserCode=" + UserInfo.Instance.GetUserCode() + "&Data=" + Utility.EncodeData(senddata);				
+		}
+		else
+		{
+			senddata = "UserCode=" + UserInfo.Instance.GetUserCode() + "&" + senddata;
+		}
+		
+		using (Stream sm = req.GetRequestStream())
+		{				
+			UTF8Encoding ue = new UTF8Encoding();
+			byte[] sendBytes = ue.GetBytes(senddata);
+			
+			sm.Write(sendBytes, 0, sendBytes.Length);
+		}
+		
+		using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
+		{
+			using (Stream rs = res.GetResponseStream())
+			{
+				using (StreamReader sr = new StreamReader(rs, Encoding.UTF8))
+				{
+					_requestResult = sr.ReadToEnd();
+				}
+			}
+		}
+		
+		return _requestResult;
+	}
+	
+	public void SetRequestRepeatCnt(int nCnt, string ApiName)
+    {
+		if (nCnt > 0)
+		{
+			Debug.Log ("SetRequestRepeatCnt : " + nCnt);
+		}
+		else if (ApiName.Length > 0)
+		{
+			m_fLastApiCallTime = Time.time;
+			m_szLastApiCallName = ApiName;
+		}
+		
+        m_nRequestRepeatCnt = nCnt;
+    }
+
+    public int GetRequestRepeatCnt()
+    {
+        return m_nRequestRepeatCnt;
+    }
+	
+	/// <summary>
+	/// Drops a repeat of the same API within 0.3 s of its last success while no retry is pending.
+	/// </summary>
+	private bool IsImmediatelyCall (string ApiName)
+	{
+		if (m_nRequestRepeatCnt == 0 && ApiName.Equals(m_szLastApiCallName) == true && (Time.time - m_fLastApiCallTime < 0.3f))
+		{
+			Debug.Log ("IsImmediatelyCall : " + ApiName);
+			return true;
+		}
+		
+		return false;
+	}
+	
+	#region Instance
+    private void Awake()
+    {
+        if (_instance == null)
+        {
+            _instance = this;
+            DontDestroyOnLoad(gameObject);
+        }
+        else if (_instance != this)
+        {
+            Debug.LogWarning("WebLink_Account : A singleton already exists! Destroying new one.");
+            Destroy(this);
+        }
+    }
+
+    public static WebLink_Account Instance
+    {
+        get 
+        {
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType(typeof(WebLink_Account)) as WebLink_Account;
+                
+                if (_instance == null)
+                {
+                    Debug.Log ("WebLink_Account Instance Create");
+                    _instance = new GameObject("WebLink_Account").AddComponent<WebLink_Account>();
+                }
+            }
+
+            return _instance;
+        }
+    }
+	#endregion
+}
