@@ -1,4 +1,4 @@
-// Scene "GameBoss": set up by its own builder.
+// Scene "Game_Boss": boss mode.
 using UnityEngine;
 
 public static partial class Scenes
@@ -6,5 +6,11 @@ public static partial class Scenes
 	static void SetUpGameBoss()
 	{
 		Camera();
+	}
+
+	/// <summary>Prefab "BossModeSelectUI" (ButtonManager 60 instantiates it in the lobby).</summary>
+	static GameObject BossSelectPrefab()
+	{
+		return Build.Prefab("BossModeSelectUI");
 	}
 }

@@ -24,7 +24,7 @@ public static partial class Scenes
 		im.g_EFFSOUND_07 = Sound<Sound_Effect_Seventh>("Sound_Effect_Seventh", root);
 		im.g_EFFSOUND_08 = Sound<Sound_Effect_Eighth>("Sound_Effect_Eighth", root);
 		Sound<Sound_Effect_Nine>("Sound_Effect_Nine", im.g_Global);
-		im.g_RankManager = RankManagerObject(root, out im.g_UiRank);
+		im.g_RankManager = RankManagerObject(out im.g_UiRank);
 
 		im.g_Title = Build.Obj("Title", root, false);
 		Build.Label("Label_Touch", Build.Button(10, "btn_start", im.g_Title).gameObject, "Touch to start");
@@ -133,14 +133,5 @@ public static partial class Scenes
 		TodayNotOpen today = Build.Tappable<TodayNotOpen>("btn_today", sw.WebViewPlane);
 		today.g_Check = Build.Obj("check", today.gameObject, false);
 		Build.Tappable<WebViewHide>("btn_close", sw.WebViewPlane).Window = sw.WebViewPlane;
-	}
-
-	/// <summary>The persistent "RankManager" with its "RankUI" child (local top five and world ranking).</summary>
-	static GameObject RankManagerObject(GameObject root, out GameObject rankUi)
-	{
-		GameObject rm = Build.Obj("RankManager", root);
-		rm.AddComponent<RankManager>();
-		rankUi = Build.Obj("RankUI", rm, false);
-		return rm;
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UICamera: turns a mouse tap into an OnClick message to the collider under it.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -7,7 +8,7 @@ public class UICamera : MonoBehaviour
 	// The camera of the last ray cast for events.
 	public static Camera currentCamera;
 
-	// Enabled event cameras; the first one handles the input for all, as NGUI's event handler does.
+	// Enabled event cameras, highest depth first; the first one handles the input for all, as NGUI's event handler does.
 	static List<UICamera> mList = new List<UICamera>();
 
 	public float mouseClickThreshold = 10f;
@@ -39,6 +40,7 @@ public class UICamera : MonoBehaviour
 	void Update()
 	{
 		mList.RemoveAll(delegate(UICamera c) { return c == null; });
+		mList = mList.OrderByDescending(Depth).ToList();
 		if (mList.Count == 0 || mList[0] != this)
 			return;
 
@@ -60,6 +62,12 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
+	static float Depth(UICamera c)
+	{
+		Camera cam = c.GetComponent<Camera>();
+		return cam == null ? 0f : cam.depth;
+	}
+
 	// The object hit under the screen point, trying the event cameras in order.
 	static GameObject Raycast(Vector3 pos)
 	{
@@ -70,7 +78,7 @@ public class UICamera : MonoBehaviour
 				continue;
 			currentCamera = cam;
 			RaycastHit hit;
-			if (Physics.Raycast(cam.ScreenPointToRay(pos), out hit, float.MaxValue))
+			if (Physics.Raycast(cam.ScreenPointToRay(pos), out hit, cam.farClipPlane - cam.nearClipPlane, cam.cullingMask))
 				return hit.collider.gameObject;
 		}
 		return null;
