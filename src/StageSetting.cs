@@ -30,7 +30,7 @@ public class StageSetting : MonoBehaviour
 
 	public int[,,,] MonsterIndex = MakeMonsterIndex(5, GroupMonster);
 
-	static StageGroup[] MakeGroups(int groupCount, float respawnTime, float moveSpeed, int[] monsterCount)
+	public static StageGroup[] MakeGroups(int groupCount, float respawnTime, float moveSpeed, int[] monsterCount)
 	{
 		StageGroup[] groups = new StageGroup[groupCount];
 

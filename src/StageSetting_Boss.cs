@@ -12,7 +12,7 @@ public class StageSetting_Boss : MonoBehaviour
 	// since a summon runs two groups.
 	public int[] GroupSize = new int[5]{3,3,3,3,3};
 
-	public StageGroup[] _group01 = MakeGroups(12, 1.5f, 1.2f, new int[5]{2,2,3,2,3});
+	public StageGroup[] _group01 = StageSetting.MakeGroups(12, 1.5f, 1.2f, new int[5]{2,2,3,2,3});
 
 	/// <summary>
 	/// Minions per boss: three walkers and one ranged monster, the ranged one in the last slot.
@@ -25,24 +25,6 @@ public class StageSetting_Boss : MonoBehaviour
 	};
 
 	public int[,,,] MonsterIndex = MakeMonsterIndex(12, BossMonster);
-
-	static StageGroup[] MakeGroups(int groupCount, float respawnTime, float moveSpeed, int[] monsterCount)
-	{
-		StageGroup[] groups = new StageGroup[groupCount];
-
-		for(int g = 0; g < groupCount; g++)
-		{
-			groups[g] = new StageGroup();
-
-			for(int step = 0; step < 5; step++)
-			{
-				groups[g].ResponeTime[step]		= respawnTime;
-				groups[g].MoveSpeed[step]		= moveSpeed;
-				groups[g].MonsterCount[step]	= monsterCount[step];
-			}
-		}
-		return groups;
-	}
 
 	static int[,,,] MakeMonsterIndex(int groupCount, int[,] bossMonster)
 	{

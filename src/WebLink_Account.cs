@@ -1,16 +1,15 @@
 using UnityEngine;
 using System;
 using System.Net;
-using System.IO;
-using System.Text;
 using SimpleJSON;
 using System.Reflection;
 
+/// <summary>
+/// Account requests (login, nickname, push setting), sent through WebLink_Game's post methods.
+/// </summary>
 public class WebLink_Account : MonoBehaviour {
 
 	private static WebLink_Account _instance = null;
-	
-	private string _requestResult = string.Empty;
 	
 	private int m_nRequestRepeatCnt;
 	
@@ -48,7 +47,7 @@ public class WebLink_Account : MonoBehaviour {
 			string postdata = UserInfo.Instance.GetOsTypeParam() + "&" + UserInfo.Instance.GetVersionParam() + "&" + UserInfo.Instance.LanguageID()
 				+ "&GoogleID=" + stPacket.input_GoogleID + "&UUID=" + stPacket.input_UUID + "&tk=" + stPacket.input_tk;
 			Debug.Log("LoginChk Request:" + szURL + "?" + postdata);
-			szResult = RequestPostBase(szURL, postdata);
+			szResult = WebLink_Game.Instance.RequestPostBase(szURL, postdata);
 			Debug.Log("LoginChk Result:" + szResult);
 			
 			node = JSONNode.Parse (szResult);
@@ -146,7 +145,7 @@ public class WebLink_Account : MonoBehaviour {
 			string postdata = UserInfo.Instance.GetLoginKeyParam() + "&" + UserInfo.Instance.GetOsTypeParam() + "&" 
 				+ UserInfo.Instance.GetVersionParam() + "&" + UserInfo.Instance.LanguageID() + "&NickName=" + stPacket.input_NickName;
 			Debug.Log("RegNickName Request:" + szURL + "?" + UserInfo.Instance.GetUserCodeParam() + "&" + postdata);
-			szResult = RequestPost(szURL, postdata);
+			szResult = WebLink_Game.Instance.RequestPost(szURL, postdata);
 			Debug.Log("RegNickName Result:" + szResult);
 			
 			node = JSONNode.Parse (szResult);
@@ -226,7 +225,7 @@ public class WebLink_Account : MonoBehaviour {
 			string postdata = UserInfo.Instance.GetLoginKeyParam() + "&" + UserInfo.Instance.GetOsTypeParam() + "&" 
 				+ UserInfo.Instance.GetVersionParam() + "&" + UserInfo.Instance.LanguageID() + "&isPushOn=" + stPacket.isPushOn + "&tk=" + UserInfo.Instance.m_packet_LoginChk.input_tk;
 			Debug.Log("PushToken Request:" + szURL + "?" + UserInfo.Instance.GetUserCodeParam() + "&" + postdata);
-			szResult = RequestPost(szURL, postdata);
+			szResult = WebLink_Game.Instance.RequestPost(szURL, postdata);
 			Debug.Log("PushToken Result:" + szResult);
 			
 			node = JSONNode.Parse (szResult);
@@ -298,100 +297,6 @@ public class WebLink_Account : MonoBehaviour {
 	private void RequestSystemException(Exception err, string FuncName)
 	{
 
-	}
-	
-	/// <summary>
-	/// Form POST with 3000 ms timeouts; the payload is encoded with the login key, UserCode is sent
-	/// in clear.
-	/// </summary>
-	public string RequestPost(string url, string senddata)
-	{
-		HttpWebRequest req = null;
-			
-		req = (HttpWebRequest)HttpWebRequest.Create(url);
-		
-		req.Method = "POST";
-		req.ContentType = "application/x-www-form-urlencoded";
-		req.Timeout = 3000;
-		req.ReadWriteTimeout = 3000;
-		
-		if (UserInfo.Instance.GetParmEncode() == 1)
-		{
-			Utility.MakeKeyData(UserInfo.Instance.GetLoginKey());
-			senddata = "UserCode=" + UserInfo.Instance.GetUserCode() + "&Data=" + Utility.EncodeData(senddata);				
-		}
-		else
-		{
-			senddata = "UserCode=" + UserInfo.Instance.GetUserCode() + "&" + senddata;
-		}
-		
-		Debug.Log(url + "?" + senddata);
-			
-		using (Stream sm = req.GetRequestStream())
-		{				
-			UTF8Encoding ue = new UTF8Encoding();
-			byte[] sendBytes = ue.GetBytes(senddata);
-			
-			sm.Write(sendBytes, 0, sendBytes.Length);
-		}
-		
-		using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
-		{
-			using (Stream rs = res.GetResponseStream())
-			{
-				using (StreamReader sr = new StreamReader(rs, Encoding.UTF8))
-				{
-					_requestResult = sr.ReadToEnd();
-				}
-			}
-		}
-		
-		return _requestResult;
-	}
-	
-	/// <summary>
-	/// Uses the base key instead of the login key, so it can run before a login key exists.
-	/// </summary>
-	public string RequestPostBase(string url, string senddata)
-	{
-		HttpWebRequest req = null;
-
-		req = (HttpWebRequest)HttpWebRequest.Create(url);
-		
-		req.Method = "POST";
-		req.ContentType = "application/x-www-form-urlencoded";
-		req.Timeout = 100000;
-		
-		if (UserInfo.Instance.GetParmEncode() == 1)
-		{
-			Utility.MakeBaseKeyData();
-			senddata = "UserCode=" + UserInfo.Instance.GetUserCode() + "&Data=" + Utility.EncodeData(senddata);				
-		}
-		else
-		{
-			senddata = "UserCode=" + UserInfo.Instance.GetUserCode() + "&" + senddata;
-		}
-		
-		using (Stream sm = req.GetRequestStream())
-		{				
-			UTF8Encoding ue = new UTF8Encoding();
-			byte[] sendBytes = ue.GetBytes(senddata);
-			
-			sm.Write(sendBytes, 0, sendBytes.Length);
-		}
-		
-		using (HttpWebResponse res = (HttpWebResponse)req.GetResponse())
-		{
-			using (Stream rs = res.GetResponseStream())
-			{
-				using (StreamReader sr = new StreamReader(rs, Encoding.UTF8))
-				{
-					_requestResult = sr.ReadToEnd();
-				}
-			}
-		}
-		
-		return _requestResult;
 	}
 	
 	public void SetRequestRepeatCnt(int nCnt, string ApiName)

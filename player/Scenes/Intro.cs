@@ -11,7 +11,7 @@ public static partial class Scenes
 		GameObject mgr = Build.Obj("IntroManager", root);
 		IntroManager im = mgr.AddComponent<IntroManager>();
 
-		im.g_Global = Global(root);
+		im.g_Global = GlobalObject(root);
 		im.g_BGMSOUND = Build.Obj("BGMSound", root);
 		im.g_BGMSOUND.AddComponent<AudioSource>();
 		im.g_BGMSOUND.AddComponent<BGM_Sound>();
@@ -46,7 +46,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>The object Intro keeps: the persistent singletons, the shared popup and the loading indicator.</summary>
-	static GameObject Global(GameObject root)
+	static GameObject GlobalObject(GameObject root)
 	{
 		GameObject g = Build.Obj("Global", root);
 		g.AddComponent<UserInfo>();
