@@ -138,8 +138,8 @@ public class Cs_Localization : MonoBehaviour
         sz_Text[52] = @"광고에 오류가 발생했습니다.\n잠시 후 다시 시도해 주시기바랍니다.";
         sz_Text[53] = @"광고를 모두 보셨습니다.\n내일 더 받으러 오세요!";
         sz_Text[54] = @"보상 받기";
-        // GetCharacterName returns a name only for value 123 or 124, and for any other value it
-        // returns the empty string. value2 is comma-formatted here, while entry 124 prints it raw.
+        // GetCharacterName gives the name of character value (1 to 7). value2 is comma-formatted
+        // in entry 123, while entry 124 prints it raw.
         sz_Text[55] = @"유닛1";
         sz_Text[56] = @"유닛2";
         sz_Text[57] = @"BOSS";
@@ -411,15 +411,15 @@ public class Cs_Localization : MonoBehaviour
 
 
     /// <summary>
-    /// Returns the text at index + 100 only for 123 and 124, giving entries 223 and 224. Any other
-    /// index gives the empty string.
+    /// Returns the name of character 1 to 7 (entries 101 to 107, already set in this pass) in the
+    /// current language. Any other index gives the empty string.
     /// </summary>
     private string GetCharacterName(int index)
     {
-        if (index == 123 || index == 124)
+        if (index >= 1 && index <= Global.MaxCharacterCount)
         {
             string value = string.Empty;
-            value = GetText(index + 100);
+            value = sz_Text[index + 100].Split('@')[UserInfo.Instance.MY_REGION.Equals("Korean") ? 0 : 1];
             return value;
         }
 

@@ -264,7 +264,7 @@ public class Game : MonoBehaviour
             }
 
             // fCurrentTime 를 문자형으로 바꾸어서 뒤에 2자리만 String변수에 저장 
-            string s = fCurrentTime.ToString().Substring(SUBSTRING, 2);
+            string s = (fCurrentTime.ToString() + "000").Substring(SUBSTRING, 2);
 
             CurrentTime_s = fCurrentTime;
 

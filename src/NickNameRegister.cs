@@ -21,6 +21,8 @@ public class NickNameRegister : MonoBehaviour
             g_UIParent.SetActive(false);
             if (Global.OPERATION_TYPE_INDEX <= 0)
             {
+                // As in MainManager.Start: OperationBTN.OnEnable reads this value minus one as an index.
+                Global.OPERATION_TYPE_INDEX = 1;
                 g_UiOperation.SetActive(true);
             }
         }

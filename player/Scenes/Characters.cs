@@ -29,7 +29,7 @@ public static partial class Scenes
 		return JsonSerializer.Deserialize<T[]>(e.GetProperty(name).GetRawText());
 	}
 
-	/// <summary>g_Player[7]: Character + CharValueInfo + a model child with C_Animation, tagged PLAYER.</summary>
+	/// <summary>g_Player[7]: Character + CharValueInfo + a model child with C_Animation, tagged PLAYER, with its combat wiring.</summary>
 	static GameObject[] CharacterPrefabs()
 	{
 		JsonElement[] data = CharacterData();
@@ -50,12 +50,46 @@ public static partial class Scenes
 			info.C_Index = d.GetProperty("CharIndex").GetInt32();
 			info.Level = 1;
 			info.Name = p.name;
-			p.AddComponent<Character>();
+			Character c = p.AddComponent<Character>();
 			GameObject model = Build.Obj("model", p);
 			model.AddComponent<Animation>();
 			model.AddComponent<C_Animation>();
+			CharacterCombat(p, c, model, info.C_Index);
 			prefabs[i] = p;
 		}
 		return prefabs;
+	}
+
+	/// <summary>Character's inspector wiring: a body collider, materials, the auto-attack missile, the charge attack
+	/// (ChargeManager, ChargeType = character index 1-7, holding only its own kind's slots), the model's mesh and
+	/// sheep, and the child "Berserker_Nomal". The generic pass gives the effect objects (inactive children).</summary>
+	static void CharacterCombat(GameObject p, Character c, GameObject model, int index)
+	{
+		BoxCollider body = p.AddComponent<BoxCollider>();
+		body.size = new Vector3(0.4f, 1f, 0.4f);
+		c.mat_Player = new Material();
+		c.mat_ChangeDummy = new Material();
+		c.AniTest = new C_Animation[0];
+		c.g_CharMesh = Build.Obj("mesh", model);
+		c.g_SheepMesh = Build.Obj("sheep", model, false);
+		Build.Obj("Berserker_Nomal", p);
+
+		c.MissileEffect = Build.Prefab("Missile_" + p.name);
+		BoxCollider shot = c.MissileEffect.AddComponent<BoxCollider>();
+		shot.size = new Vector3(0.2f, 1f, 0.2f);
+		shot.isTrigger = true;
+		c.MissileEffect.AddComponent<Missile>().BulletSpeed = 6f;
+
+		c.FireMissile_Charge = Build.Prefab("Charge_" + p.name);
+		ChargeManager charge = c.FireMissile_Charge.AddComponent<ChargeManager>();
+		charge.ChargeType = index;
+		GameObject[] none = new GameObject[0];
+		if (index != 1) { charge.Knight01_Charge_Collider = none; charge.Knight01_Charge_Effect = none; }
+		if (index != 2) { charge.Archer01_Charge_Collider = none; charge.Archer01_Charge_Effect = none; }
+		if (index != 3) { charge.Wizard01_Charge_Collider = none; charge.Wizard01_Charge_Effect = none; }
+		if (index != 4) { charge.Knight02_Charge_Collider = none; charge.Knight02_Charge_Effect = none; }
+		if (index != 5) { charge.Archer02_Charge_Collider = none; charge.Archer02_Charge_Effect = none; }
+		if (index != 6) { charge.Wizard02_Charge_Collider = none; charge.Wizard02_Charge_Effect = none; }
+		if (index != 7) { charge.Knight03_Charge_Collider = none; charge.Knight03_Charge_Effect = none; }
 	}
 }

@@ -65,11 +65,11 @@ public static partial class Scenes
 		pm.g_UiPopup = Build.Obj("Popup", g, false);
 		pm.g_Panel_Single = Build.Obj("Panel_Single", pm.g_UiPopup, false);
 		pm.lbl_Text01 = Build.Label("Label_Text", pm.g_Panel_Single, string.Empty);
-		Build.Tappable<Popup_OK>("btn_ok", pm.g_Panel_Single).g_Window = pm.g_UiPopup;
+		Build.Tappable<Popup_OK>("btn_ok", pm.g_Panel_Single).g_Window = pm.g_Panel_Single;
 		pm.g_Panel_Double = Build.Obj("Panel_Double", pm.g_UiPopup, false);
 		pm.lbl_Text02 = Build.Label("Label_Text", pm.g_Panel_Double, string.Empty);
-		Build.Tappable<Popup_OK>("btn_ok", pm.g_Panel_Double).g_Window = pm.g_UiPopup;
-		Build.Tappable<WindowActiveFalse>("btn_cancel", pm.g_Panel_Double).g_Window = pm.g_UiPopup;
+		Build.Tappable<Popup_OK>("btn_ok", pm.g_Panel_Double).g_Window = pm.g_Panel_Double;
+		Build.Tappable<WindowActiveFalse>("btn_cancel", pm.g_Panel_Double).g_Window = pm.g_Panel_Double;
 		return g;
 	}
 
