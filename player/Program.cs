@@ -112,7 +112,7 @@ public static class Player
 					break;
 				case "key":
 					EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true));
-					Frames(1);
+					Frames(2); // down for one frame, then up, so the next press is a new one
 					Print("pressed " + a[1]);
 					break;
 				case "show":
