@@ -1,5 +1,5 @@
 // Boss-mode prefabs: the three bosses and their hazards (columns, whole/half attacks, drops, magic,
-// fire columns, lethal attack, safe tiles, tile traps), with their numbers from src/Data/Bosses.json.
+// fire columns, lethal attack, safe tiles), with their numbers from src/Data/Bosses.json.
 using System;
 using System.IO;
 using System.Reflection;

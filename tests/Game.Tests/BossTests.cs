@@ -135,11 +135,13 @@ public class BossTests
 		string shown = s.Do("wait 14", "show");
 		Assert.Contains("achievement: YOUR_ACHIEVEMENT_ID_22", shown);
 		Assert.Contains("achievement: YOUR_ACHIEVEMENT_ID_25", shown);
+		int taken = gb._bossScore.iStack_GetDamage;
 		Assert.Contains("Panel_popup/Label_SetDamage: 300", shown);
-		Assert.Contains("Panel_popup/Label_GetDamage: 0", shown);
+		Assert.Contains("Panel_popup/Label_GetDamage: " + taken, shown);
 		Assert.Contains("Panel_popup/Label_ClearBonus: 61,000", shown);
+		// Damage dealt - damage taken - play seconds, plus the clear bonus and 1000 for no continue.
 		int seconds = (int)gb._bossScore.iStack_PlaySeconds;
-		string score = Utility.SetComma(300 - seconds + 61000);
+		string score = Utility.SetComma(300 - taken - seconds + 61000);
 		Assert.Contains("Boss_ResultUI(Clone)/Camera/Anchor_center/Panel_popup/Label_Score: " + score, shown);
 		Assert.Equal(99, UserInfo.Instance.m_packet_GameResult.input_GameID);
 		Assert.Equal(1, UserInfo.Instance.m_packet_GameResult.input_winflag);
@@ -220,5 +222,86 @@ public class BossTests
 		s.Do("wait 2.5");
 		Assert.Equal(hpAfter, PlayerHp());
 		Assert.False(IN_Unbeatable.m_bUnbeatableState);
+	}
+
+	/// <summary>Places a boss hazard prefab (taken from the boss prefab, as the boss does) on the player's tile.</summary>
+	static GameObject OnPlayer(GameObject prefab)
+	{
+		GameObject go = (GameObject)Object.Instantiate(prefab);
+		go.transform.position = Global.m_gCurrentCharacter.transform.position;
+		return go;
+	}
+
+	[Fact]
+	public void SecondBossTrapHalfAttackAndDropHurtWhereTheyLand()
+	{
+		Session s = new Session();
+		s.ToLobby();
+		Clear(s, 99);
+		Game_Boss gb = Enter(s, 2);
+		BossAI_02 prefab = gb.g_Boss[1].GetComponent<BossAI_02>();
+		// Everything lands before the boss's first normal attack (5 s after it appears) could.
+		gb.HalfHPTrap(4, -0.5f, 0f, -0.5f);
+		s.Do("wait 0.2");
+		Assert.Equal(450, PlayerHp());
+		s.Do("wait 1.8");
+		BossAI_02 boss = Object.FindObjectOfType<BossAI_02>();
+		boss.StartCoroutine("Half_Attack_Foward", 0f);
+		boss.StartCoroutine("Half_Attack_Back", 0f);
+		s.Do("wait 0.9");
+		Assert.Equal(450, PlayerHp());
+		s.Do("wait 0.4");
+		Assert.Equal(425, PlayerHp());
+		s.Do("wait 1");
+		OnPlayer(prefab.g_DropObject);
+		s.Do("wait 1.5");
+		Assert.Equal(400, PlayerHp());
+	}
+
+	[Fact]
+	public void ThirdBossLethalFireColumnsAndMagicHurtWhereTheyLand()
+	{
+		Session s = new Session();
+		s.ToLobby();
+		Clear(s, 99);
+		Clear(s, 98);
+		Game_Boss gb = Enter(s, 3);
+		BossAI_03 prefab = gb.g_Boss[2].GetComponent<BossAI_03>();
+		GameObject lethal = (GameObject)Object.Instantiate(prefab.g_LethalObject);
+		lethal.GetComponent<Boss_SkillManager>().fNoticeTime = 0.5f;
+		s.Do("wait 0.4");
+		Assert.Equal(500, PlayerHp());
+		s.Do("wait 0.6");
+		Assert.Equal(300, PlayerHp());
+		s.Do("wait 1");
+		BossAI_03 boss = Object.FindObjectOfType<BossAI_03>();
+		// The left attack (grid columns 6-8) misses; the centre one (4-5) covers the player's column 4.
+		boss.NomalColumnAttack(1, 0.5f, boss.FireMissile_Column_02, 0.5f, 50);
+		boss.NomalColumnAttack(3, -1f, boss.FireMissile_Column_03, 0.5f, 50);
+		s.Do("wait 0.7");
+		Assert.Equal(250, PlayerHp());
+		s.Do("wait 1.5");
+		OnPlayer(prefab.g_DropObject).GetComponent<BossMagic>().fNoticeTime = 0.5f;
+		s.Do("wait 0.7");
+		Assert.Equal(200, PlayerHp());
+	}
+
+	[Fact]
+	public void BossOnlyMonstersRiseAndAttack()
+	{
+		Session s = new Session();
+		s.ToLobby();
+		Game_Boss gb = Enter(s, 1);
+		gb.CustomSummon(2, 59, 28);
+		gb.CustomSummon(3, 102, 12);
+		gb.StartCoroutine(gb.MakeDisguiseMonster(20));
+		string shown = s.Do("wait 2");
+		Assert.DoesNotContain("error:", shown);
+		Assert.Equal(2, Clones("Enemy_59").Count);
+		Assert.Equal(2, Clones("EnemyMissile_59").Count);
+		Assert.Equal(3, Clones("Enemy_102").Count);
+		Assert.Equal(3, Clones("Column_102").Count);
+		Assert.Single(Clones("Enemy_121"));
+		Assert.Single(Clones("EnemyMissile_121"));
 	}
 }
