@@ -6,35 +6,35 @@ public static partial class Scenes
 {
 	static void SetUpIntro()
 	{
-		GameObject root = null; // scene root: objects sit at the top of the hierarchy
 		Camera();
-		GameObject mgr = Build.Obj("IntroManager", root);
+		GameObject mgr = Build.Obj("IntroManager", null);
 		IntroManager im = mgr.AddComponent<IntroManager>();
 
-		im.g_Global = GlobalObject(root);
-		im.g_BGMSOUND = Build.Obj("BGMSound", root);
+		im.g_Global = GlobalObject();
+		im.g_BGMSOUND = Build.Obj("BGMSound", null);
 		im.g_BGMSOUND.AddComponent<AudioSource>();
 		im.g_BGMSOUND.AddComponent<BGM_Sound>();
-		im.g_EFFSOUND_01 = Sound<Sound_Effect>("Sound_Effect", root);
-		im.g_EFFSOUND_02 = Sound<Sound_Effect_Second>("Sound_Effect_Second", root);
-		im.g_EFFSOUND_03 = Sound<Sound_Effect_Third>("Sound_Effect_Third", root);
-		im.g_EFFSOUND_04 = Sound<Sound_Effect_Fourth>("Sound_Effect_Fourth", root);
-		im.g_EFFSOUND_05 = Sound<Sound_Effect_Fifth>("Sound_Effect_Fifth", root);
-		im.g_EFFSOUND_06 = Sound<Sound_Effect_Sixth>("Sound_Effect_Sixth", root);
-		im.g_EFFSOUND_07 = Sound<Sound_Effect_Seventh>("Sound_Effect_Seventh", root);
-		im.g_EFFSOUND_08 = Sound<Sound_Effect_Eighth>("Sound_Effect_Eighth", root);
+		im.g_EFFSOUND_01 = Sound<Sound_Effect>("Sound_Effect", null);
+		im.g_EFFSOUND_02 = Sound<Sound_Effect_Second>("Sound_Effect_Second", null);
+		im.g_EFFSOUND_03 = Sound<Sound_Effect_Third>("Sound_Effect_Third", null);
+		im.g_EFFSOUND_04 = Sound<Sound_Effect_Fourth>("Sound_Effect_Fourth", null);
+		im.g_EFFSOUND_05 = Sound<Sound_Effect_Fifth>("Sound_Effect_Fifth", null);
+		im.g_EFFSOUND_06 = Sound<Sound_Effect_Sixth>("Sound_Effect_Sixth", null);
+		im.g_EFFSOUND_07 = Sound<Sound_Effect_Seventh>("Sound_Effect_Seventh", null);
+		im.g_EFFSOUND_08 = Sound<Sound_Effect_Eighth>("Sound_Effect_Eighth", null);
 		Sound<Sound_Effect_Nine>("Sound_Effect_Nine", im.g_Global);
 		im.g_RankManager = RankManagerObject(out im.g_UiRank);
 
-		im.g_Title = Build.Obj("Title", root, false);
+		im.g_Title = Build.Obj("Title", null, false);
 		Build.Label("Label_Touch", Build.Button(10, "btn_start", im.g_Title).gameObject, "Touch to start");
 		Build.Button(16, "btn_google", im.g_Title);
-		im.lbl_TextLog = Build.Label("Label_Log", root, string.Empty);
+		im.lbl_TextLog = Build.Label("Label_Log", null, string.Empty);
 
-		im.oEnemy[0] = WalkerPrefab("Enemy_Walker_0");
-		im.oEnemy[1] = WalkerPrefab("Enemy_Walker_1");
-		SpawnPoints(mgr, im.EResPawn);
-		WebView(root);
+		// The demo waves walk the play grid's lanes until a wall takes them.
+		im.oEnemy[0] = PlayEnemy(0, "walker", 15, 10);
+		im.oEnemy[1] = PlayEnemy(1, "walker", 15, 10);
+		PlayGrid(new GameObject[48], im.EResPawn);
+		WebView();
 	}
 
 	static GameObject Sound<T>(string name, GameObject parent) where T : Component
@@ -46,9 +46,9 @@ public static partial class Scenes
 	}
 
 	/// <summary>The object Intro keeps: the persistent singletons, the shared popup and the loading indicator.</summary>
-	static GameObject GlobalObject(GameObject root)
+	static GameObject GlobalObject()
 	{
-		GameObject g = Build.Obj("Global", root);
+		GameObject g = Build.Obj("Global", null);
 		g.AddComponent<UserInfo>();
 		g.AddComponent<Cs_Localization>();
 		g.AddComponent<WebLink_Account>();
@@ -73,63 +73,12 @@ public static partial class Scenes
 		return g;
 	}
 
-	/// <summary>A melee enemy: walks along its facing, hurts the player on contact.</summary>
-	static GameObject WalkerPrefab(string name)
-	{
-		GameObject e = Build.Prefab(name);
-		BoxCollider box = e.AddComponent<BoxCollider>();
-		box.size = new Vector3(0.4f, 1f, 0.4f);
-		box.isTrigger = true;
-		e.AddComponent<InGameItem>();
-		Enemy enemy = e.AddComponent<Enemy>();
-		enemy.EnemyType = 1;
-		enemy.EnemySpeed = 1f;
-		enemy.Damage = 10;
-		enemy.EnemyHp = 15;
-		GameObject model = Build.Obj("model", e);
-		model.AddComponent<Animation>();
-		model.AddComponent<C_Animation>();
-		return e;
-	}
-
-	/// <summary>28 spawn markers around the 8x6 grid, in pairs at the two ends of one lane, facing inward.</summary>
-	static void SpawnPoints(GameObject parent, GameObject[] points)
-	{
-		for (int k = 0; k < 14; k++)
-		{
-			Vector3 a, b;
-			float ya, yb;
-			if (k < 8)
-			{
-				float x = -2f + 0.5f * k;
-				a = new Vector3(x, 0f, 2f); ya = 180f;
-				b = new Vector3(x, 0f, -2.5f); yb = 0f;
-			}
-			else
-			{
-				float z = 1f - 0.5f * (k - 8);
-				a = new Vector3(-3f, 0f, z); ya = 90f;
-				b = new Vector3(2.5f, 0f, z); yb = 270f;
-			}
-			points[2 * k] = Marker("ResPawn_" + (2 * k), parent, a, ya);
-			points[2 * k + 1] = Marker("ResPawn_" + (2 * k + 1), parent, b, yb);
-		}
-	}
-
-	static GameObject Marker(string name, GameObject parent, Vector3 pos, float yaw)
-	{
-		GameObject m = Build.Obj(name, parent);
-		m.transform.localPosition = pos;
-		m.transform.localEulerAngles = new Vector3(0f, yaw, 0f);
-		return m;
-	}
-
 	/// <summary>The daily notice: SampleWebView on "WebView" and its panel "WebviewUI".</summary>
-	static void WebView(GameObject root)
+	static void WebView()
 	{
-		GameObject wv = Build.Obj("WebView", root);
+		GameObject wv = Build.Obj("WebView", null);
 		SampleWebView sw = wv.AddComponent<SampleWebView>();
-		sw.WebViewPlane = Build.Obj("WebviewUI", root, false);
+		sw.WebViewPlane = Build.Obj("WebviewUI", null, false);
 		TodayNotOpen today = Build.Tappable<TodayNotOpen>("btn_today", sw.WebViewPlane);
 		today.g_Check = Build.Obj("check", today.gameObject, false);
 		Build.Tappable<WebViewHide>("btn_close", sw.WebViewPlane).Window = sw.WebViewPlane;

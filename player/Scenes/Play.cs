@@ -51,6 +51,14 @@ public static partial class Scenes
 		PlayWall("Wall_Bottom", new Vector3(-0.25f, 0f, -2.75f), new Vector3(8f, 1f, 0.5f));
 	}
 
+	static GameObject Marker(string name, GameObject parent, Vector3 pos, float yaw)
+	{
+		GameObject m = Build.Obj(name, parent);
+		m.transform.localPosition = pos;
+		m.transform.localEulerAngles = new Vector3(0f, yaw, 0f);
+		return m;
+	}
+
 	static void PlayWall(string name, Vector3 pos, Vector3 size)
 	{
 		GameObject w = Build.Obj(name, null);
