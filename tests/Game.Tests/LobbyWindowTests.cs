@@ -297,6 +297,8 @@ public class LobbyWindowTests
 	{
 		Session ko = new Session(null, "Korean");
 		string shown = ko.Do("button 15", "wait 2", "button 10", "wait 2", "button 12", "button 101", "show");
+		Assert.Equal("LanguageID=1", UserInfo.Instance.LanguageID());
+		Assert.Contains("/kor/index.asp", shown);
 		Assert.Contains("btn_gold_01/Label: 골드 13,000개 구입", shown);
 		Assert.Contains("Panel_Double/Label_Text: 큐브 9개를 사용하여\\n 골드13,000개를 구입하시겠습니까?", shown);
 

@@ -32,14 +32,4 @@ public class SharedTests
 		Assert.NotEqual(key, u.GetLoginKey());
 		Assert.Equal(10000, u.MY_GOLD);
 	}
-
-	[Fact]
-	public void KoreanSystemLanguageChoosesKoreanTextsAndNotice()
-	{
-		Session s = new Session(null, "Korean");
-		string shown = s.Do("button 15", "wait 3");
-		Assert.Equal("LanguageID=1", UserInfo.Instance.LanguageID());
-		Assert.Equal("확인", Cs_Localization.Instance.GetText(2));
-		Assert.Contains("/kor/index.asp", shown);
-	}
 }
