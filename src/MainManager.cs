@@ -76,6 +76,7 @@ public class MainManager : MonoBehaviour
             if (Lst_Char[i].isequiped == 1)
             {
                 Global.m_iCurrentCharacterIndex = Lst_Char[i].characteruid;
+                Global.PLAYER_EQUIP_INDEX = Lst_Char[i].characteruid;
             }
         }
     }

@@ -171,6 +171,7 @@ public class LobbyTests
 
 		new Session(s.PlayerId).ToLobby();
 		Assert.Equal(2, Global.m_iCurrentCharacterIndex);
+		Assert.Equal(2, Global.PLAYER_EQUIP_INDEX);
 		Assert.Equal("hunter_02(Clone)", Global.m_gCurrentCharacter.name);
 		Assert.Equal("Lv1. Arco", Text("CharInfo/Label_Name"));
 	}
