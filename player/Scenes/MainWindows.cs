@@ -177,9 +177,9 @@ public static partial class Scenes
 		back.transform.localPosition = new Vector3(0f, 4f, 0f);
 		back.AddComponent<BoxCollider>().size = new Vector3(14f, 0.1f, 8f);
 
-		ui.g_Check_BGM = Build.Obj("Check_BGM", p);
-		ui.g_Check_EFFECT = Build.Obj("Check_Effect", p);
-		ui.g_Check_PUSH = Build.Obj("Check_Push", p);
+		ui.g_Check_BGM = Build.Label("Check_BGM", p, "on").gameObject;
+		ui.g_Check_EFFECT = Build.Label("Check_Effect", p, "on").gameObject;
+		ui.g_Check_PUSH = Build.Label("Check_Push", p, "on").gameObject;
 		LabelButton(31, "btn_bgm_on", p, "BGM On");
 		LabelButton(32, "btn_bgm_off", p, "BGM Off");
 		LabelButton(33, "btn_effect_on", p, "Effect On");
@@ -224,7 +224,7 @@ public static partial class Scenes
 			btns[i].g_Chk = chk;
 			names[i] = Build.Label("Label_Name", btns[i].gameObject, string.Empty);
 			msgs[i] = Build.Label("Label_Msg", btns[i].gameObject, string.Empty);
-			chk[i] = Build.Obj("Check", btns[i].gameObject, false);
+			chk[i] = Mark("Check", btns[i].gameObject, "chosen");
 		}
 		om.lbl_TypeNameA = names[0]; om.lbl_TypeNameB = names[1]; om.lbl_TypeNameC = names[2];
 		om.lbl_TypeMsgA = msgs[0]; om.lbl_TypeMsgB = msgs[1]; om.lbl_TypeMsgC = msgs[2];
