@@ -115,7 +115,7 @@ public class LobbyWindowTests
 		Assert.False(Active("Roulette_New"));
 		int gold = UserInfo.Instance.MY_GOLD, cube = UserInfo.Instance.MY_CUBE;
 
-		string shown = s.Do("click btn_roulette_start", "wait 5", "show");
+		string shown = s.Do("click btn_roulette_start", "wait 10", "show"); // some sectors take over 5 s to brake into
 		packet_RewardGift gift = UserInfo.Instance.m_packet_RewardGift;
 		Assert.Equal("yes", gift.success);
 		float z = GameObject.Find("RouletteUI(Clone)/Panel_Default/Roulette_Default").transform.localEulerAngles.z;
@@ -156,7 +156,7 @@ public class LobbyWindowTests
 		Global.ROULETTE_GAMEPLAY_COUNT = 9;
 		string shown = s.Do("wait 0.4", "button 4", "frames 2", "show");
 		Assert.Contains("Label_GamePlay: Play Reward : 0 Time(9/10)", shown);
-		s.Do("click btn_roulette_start", "wait 5", "click Panel_Single/btn_ok", "click btn_roulette_start", "wait 1");
+		s.Do("click btn_roulette_start", "wait 10", "click Panel_Single/btn_ok", "click btn_roulette_start", "wait 1");
 		Assert.Equal(0, UserInfo.Instance.m_packet_RewardGift.input_RewardType);
 		Assert.Equal(RouletteManager.E_RouletteState.STOP, GameObject.Find("RouletteUI(Clone)").GetComponent<RouletteManager>().e_rouletteState);
 
