@@ -91,5 +91,33 @@ public static partial class Scenes
 		if (index != 5) { charge.Archer02_Charge_Collider = none; charge.Archer02_Charge_Effect = none; }
 		if (index != 6) { charge.Wizard02_Charge_Collider = none; charge.Wizard02_Charge_Effect = none; }
 		if (index != 7) { charge.Knight03_Charge_Collider = none; charge.Knight03_Charge_Effect = none; }
+		ChargeAreas(charge, index);
+	}
+
+	/// <summary>The kind's hit areas: one grid cell each, spiralling out from the character's cell, so the
+	/// later slots that higher charge steps switch on reach farther. Each hides itself 0.3 s after it shows.</summary>
+	static void ChargeAreas(ChargeManager charge, int index)
+	{
+		GameObject[][] all = { charge.Knight01_Charge_Collider, charge.Archer01_Charge_Collider, charge.Wizard01_Charge_Collider,
+			charge.Knight02_Charge_Collider, charge.Archer02_Charge_Collider, charge.Wizard02_Charge_Collider, charge.Knight03_Charge_Collider };
+		GameObject[] areas = all[index - 1];
+		int x = 0, z = 0, dx = 0, dz = 1, run = 1, left = 1, turns = 0;
+		for (int i = 0; i < areas.Length; i++)
+		{
+			areas[i] = Build.Obj("ChargeArea_" + i, charge.gameObject, false);
+			areas[i].transform.localPosition = new Vector3(0.5f * x, 0f, 0.5f * z);
+			BoxCollider box = areas[i].AddComponent<BoxCollider>();
+			box.size = new Vector3(0.45f, 1f, 0.45f);
+			box.isTrigger = true;
+			areas[i].AddComponent<ChargeCollider>();
+			areas[i].AddComponent<ActiveFalseTime>().Time = 0.3f;
+			x += dx; z += dz;
+			if (--left == 0)
+			{
+				int t = dx; dx = dz; dz = -t;
+				if (++turns % 2 == 0) run++;
+				left = run;
+			}
+		}
 	}
 }

@@ -134,11 +134,20 @@ public class GameTests
 		else if (item.name.StartsWith("Item_DamageUp")) Assert.Equal(damage + 50, Hero().m_iCurrentDamage);
 		else Assert.True(Hero().m_iCurrentHP > hp || Global.m_iGameScore >= score + 100);
 
+		// A walker standing still in the cell ahead, not among the auto attack's targets: only the charge reaches it.
+		Game game = GameObject.Find("GameManager").GetComponent<Game>();
+		Enemy dummy = ((GameObject)UnityEngine.Object.Instantiate(game.oEnemy[10])).GetComponent<Enemy>();
+		dummy.transform.position = Hero().transform.position + new Vector3(0f, 0f, 0.5f);
+		dummy.EnemySpeed = 0f;
+		s.Do("frames 1");
+		dummy.EnemyHp = 100000;
+		damage = Hero().m_iCurrentDamage;
 		string held = s.Do("hold 100 100 2.5", "wait 0.5");
 		Assert.Contains("achievement: YOUR_ACHIEVEMENT_ID_13", held);
 		Assert.Equal(2, Character.CurrentChargeStep);
-		GameObject charge = Active("Charge_swordman_01");
-		Assert.Equal(3, charge.GetComponent<ChargeManager>().Knight01_Charge_Collider.Count(delegate (GameObject g) { return g.activeSelf; }));
+		// One charge hit at the step-2 multiplier; missiles flying past to their targets may add whole hits.
+		int charged = (int)(damage * ChargeManager.CHARGING_SECONDSTEP_DAMAGE), lost = 100000 - dummy.EnemyHp;
+		Assert.True(lost >= charged && (lost - charged) % damage == 0, "lost " + lost);
 	}
 
 	[Fact]
