@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// An item dropped by InGameItem (g_Gold, g_ItemHp_Up, g_ItemDamageUp). It acts once when the
-/// player reaches its tile. ItemType holds InGameItem's kind names: GOLD, HP_UP or DAMAGE_UP.
+/// An item dropped by InGameItem (g_Gold, g_ItemHp_Up, g_ItemDamageUp), or boss mode's item box.
+/// It acts once when the player reaches its tile. ItemType holds InGameItem's kind names: GOLD,
+/// HP_UP or DAMAGE_UP; RANDOM for the item box.
 /// </summary>
 public class InGameItemPickup : MonoBehaviour
 {
@@ -31,6 +32,16 @@ public class InGameItemPickup : MonoBehaviour
 		else if(ItemType == "DAMAGE_UP")
 		{
 			_character.PlayerDamageUp();
+		}
+		else if(ItemType == "RANDOM")
+		{
+			// Boss mode's item box (Game_Boss.g_RandomItem): one of the two play items, and one
+			// more item for the boss score.
+			GameObject.Find("GameManager_Boss").GetComponent<Game_Boss>()._bossScore.iStack_ItemScore++;
+			if(Random.Range(0, 2) == 0)
+				_character.PlayerIncreaseHP(InGameItem.IN_GAME_ITEM_HP_VALUE, gameObject);
+			else
+				_character.PlayerDamageUp();
 		}
 
 		gameObject.SetActive(false);

@@ -32,6 +32,8 @@ public static partial class Scenes
 		gb.g_Tutorial = PlayTutorial("Tutorial_BossUI");
 		gb.g_PlayerHitFullImage = PlayFlash("PlayerHitFullImage");
 		gb.g_RandomItem = Build.Prefab("RandomItem");
+		PlayBox(gb.g_RandomItem, new Vector3(0.3f, 1f, 0.3f), true);
+		gb.g_RandomItem.AddComponent<InGameItemPickup>().ItemType = "RANDOM";
 		gb.g_EffDisguise = Build.Prefab("Eff_Disguise");
 		gb.g_EffDisguise.AddComponent<ActiveFalseTime>().Time = 0.5f;
 		gb.g_BossHPHalfEffect = Build.Prefab("Eff_BossHpHalf");

@@ -176,6 +176,24 @@ public class BossTests
 	}
 
 	[Fact]
+	public void ItemBoxReachedCountsForTheBossScoreAndActs()
+	{
+		Session s = new Session();
+		s.ToLobby();
+		Game_Boss gb = Enter(s, 1);
+		s.Do("wait 3");
+		Character hero = Global.m_gCurrentCharacter.GetComponent<Character>();
+		int damage = hero.m_iCurrentDamage;
+		hero.m_iCurrentHP = 300;
+		GameObject box = (GameObject)Object.Instantiate(gb.g_RandomItem);
+		box.transform.position = hero.transform.position;
+		s.Do("frames 2");
+		Assert.False(box.activeSelf);
+		Assert.Equal(1, gb._bossScore.iStack_ItemScore);
+		Assert.True(hero.m_iCurrentHP == 400 || hero.m_iCurrentDamage == damage + 50);
+	}
+
+	[Fact]
 	public void ColumnAttackHurtsOnItsLineOnly()
 	{
 		Session s = new Session();
