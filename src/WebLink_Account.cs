@@ -5,18 +5,13 @@ using SimpleJSON;
 using System.Reflection;
 
 /// <summary>
-/// Account requests (login, nickname, push setting), sent through WebLink_Game's post methods.
+/// Account requests (login, nickname, push setting), sent through WebLink_Game's post methods and
+/// under its retry count and throttle.
 /// </summary>
 public class WebLink_Account : MonoBehaviour {
 
 	private static WebLink_Account _instance = null;
 	
-	private int m_nRequestRepeatCnt;
-	
-	private float m_fLastApiCallTime;
-	
-	private string m_szLastApiCallName = string.Empty;
-
 	public WebLink_Account()
 	{
 
@@ -33,7 +28,7 @@ public class WebLink_Account : MonoBehaviour {
 		JSONNode node = null;
 		
 		MethodBase myClassName = MethodBase.GetCurrentMethod();
-		if (IsImmediatelyCall (myClassName.Name) == true)
+		if (WebLink_Game.Instance.IsImmediatelyCall (myClassName.Name) == true)
 		                     return false;
 		
 		packet_LoginChk stPacket = UserInfo.Instance.m_packet_LoginChk;
@@ -58,11 +53,11 @@ public class WebLink_Account : MonoBehaviour {
 		{
 			if (err.Status == WebExceptionStatus.Timeout || err.Status == WebExceptionStatus.ReceiveFailure)
 			{
-				int nCnt = GetRequestRepeatCnt ();
+				int nCnt = WebLink_Game.Instance.GetRequestRepeatCnt ();
 				
-				if (GetRequestRepeatCnt() < 3)
+				if (WebLink_Game.Instance.GetRequestRepeatCnt() < 3)
 				{
-					SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
+					WebLink_Game.Instance.SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
 					
                     return LoginChk();
 				}
@@ -120,7 +115,7 @@ public class WebLink_Account : MonoBehaviour {
 			}
 		}
 		
-		SetRequestRepeatCnt (0, myClassName.Name);
+		WebLink_Game.Instance.SetRequestRepeatCnt (0, myClassName.Name);
 		
 		return true;
 	}
@@ -134,7 +129,7 @@ public class WebLink_Account : MonoBehaviour {
 		JSONNode node = null;
 		
 		MethodBase myClassName = MethodBase.GetCurrentMethod();
-		if (IsImmediatelyCall (myClassName.Name) == true)
+		if (WebLink_Game.Instance.IsImmediatelyCall (myClassName.Name) == true)
 		                     return false;
 		
 		packet_RegNickName stPacket = UserInfo.Instance.m_packet_RegNickName;
@@ -156,11 +151,11 @@ public class WebLink_Account : MonoBehaviour {
 		{
 			if (err.Status == WebExceptionStatus.Timeout || err.Status == WebExceptionStatus.ReceiveFailure)
 			{
-				int nCnt = GetRequestRepeatCnt ();
+				int nCnt = WebLink_Game.Instance.GetRequestRepeatCnt ();
 				
-				if (GetRequestRepeatCnt() < 3)
+				if (WebLink_Game.Instance.GetRequestRepeatCnt() < 3)
 				{
-					SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
+					WebLink_Game.Instance.SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
 					
                     return RegNickName();
 				}
@@ -200,7 +195,7 @@ public class WebLink_Account : MonoBehaviour {
 			}
 		}
 		
-		SetRequestRepeatCnt (0, myClassName.Name);
+		WebLink_Game.Instance.SetRequestRepeatCnt (0, myClassName.Name);
 		
 		return true;
 	}
@@ -214,7 +209,7 @@ public class WebLink_Account : MonoBehaviour {
 		JSONNode node = null;
 		
 		MethodBase myClassName = MethodBase.GetCurrentMethod();
-		if (IsImmediatelyCall (myClassName.Name) == true)
+		if (WebLink_Game.Instance.IsImmediatelyCall (myClassName.Name) == true)
 		                     return;
 		
 		packet_PushToken stPacket = UserInfo.Instance.m_packet_PushToken;
@@ -236,11 +231,11 @@ public class WebLink_Account : MonoBehaviour {
 		{
 			if (err.Status == WebExceptionStatus.Timeout || err.Status == WebExceptionStatus.ReceiveFailure)
 			{
-				int nCnt = GetRequestRepeatCnt ();
+				int nCnt = WebLink_Game.Instance.GetRequestRepeatCnt ();
 				
-				if (GetRequestRepeatCnt() < 3)
+				if (WebLink_Game.Instance.GetRequestRepeatCnt() < 3)
 				{
-					SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
+					WebLink_Game.Instance.SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
 					
                     PushToken();
                     return;					
@@ -280,7 +275,7 @@ public class WebLink_Account : MonoBehaviour {
 			}
 		}
 		
-		SetRequestRepeatCnt (0, myClassName.Name);
+		WebLink_Game.Instance.SetRequestRepeatCnt (0, myClassName.Name);
 	}
 
 	//Exception
@@ -297,40 +292,6 @@ public class WebLink_Account : MonoBehaviour {
 	private void RequestSystemException(Exception err, string FuncName)
 	{
 
-	}
-	
-	public void SetRequestRepeatCnt(int nCnt, string ApiName)
-    {
-		if (nCnt > 0)
-		{
-			Debug.Log ("SetRequestRepeatCnt : " + nCnt);
-		}
-		else if (ApiName.Length > 0)
-		{
-			m_fLastApiCallTime = Time.time;
-			m_szLastApiCallName = ApiName;
-		}
-		
-        m_nRequestRepeatCnt = nCnt;
-    }
-
-    public int GetRequestRepeatCnt()
-    {
-        return m_nRequestRepeatCnt;
-    }
-	
-	/// <summary>
-	/// Drops a repeat of the same API within 0.3 s of its last success while no retry is pending.
-	/// </summary>
-	private bool IsImmediatelyCall (string ApiName)
-	{
-		if (m_nRequestRepeatCnt == 0 && ApiName.Equals(m_szLastApiCallName) == true && (Time.time - m_fLastApiCallTime < 0.3f))
-		{
-			Debug.Log ("IsImmediatelyCall : " + ApiName);
-			return true;
-		}
-		
-		return false;
 	}
 	
 	#region Instance

@@ -1377,7 +1377,7 @@ public class WebLink_Game : MonoBehaviour {
 	/// blocks a second GameStart at 10.2 but allows one at 10.31. A call with a different name, or
 	/// any call while the retry count is above zero, is never blocked.
 	/// </summary>
-	private bool IsImmediatelyCall (string ApiName)
+	public bool IsImmediatelyCall (string ApiName)
 	{
 		// m_nRequestRepeatCnt == 0 keeps a retry chain from blocking itself, since retries recurse
 		// within the same frame.
