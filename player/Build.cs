@@ -1,7 +1,9 @@
 // Scene set-up helpers: blank placeholder objects (no art) carrying the project's own components.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Text.Json;
 using UnityEngine;
 
 public static class Build
@@ -45,6 +47,13 @@ public static class Build
 		ButtonManager b = Tappable<ButtonManager>(name, parent);
 		b.ButtonIndex = index;
 		return b;
+	}
+
+	/// <summary>The inspector numbers of src/Data/NAME (copied beside the build), as JSON.</summary>
+	public static JsonElement Data(string name)
+	{
+		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", name))))
+			return doc.RootElement.Clone();
 	}
 
 	static List<GameObject> prefabs = new List<GameObject>();

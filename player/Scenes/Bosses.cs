@@ -1,7 +1,6 @@
 // Boss-mode prefabs: the three bosses and their hazards (columns, whole/half attacks, drops, magic,
 // fire columns, lethal attack, safe tiles), with their numbers from src/Data/Bosses.json.
 using System;
-using System.IO;
 using System.Reflection;
 using System.Text.Json;
 using UnityEngine;
@@ -12,12 +11,7 @@ public static partial class Scenes
 
 	static JsonElement BossNumbers()
 	{
-		if (bossNumbers == null)
-		{
-			string path = Path.Combine(AppContext.BaseDirectory, "Data", "Bosses.json");
-			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
-				bossNumbers = doc.RootElement.Clone();
-		}
+		if (bossNumbers == null) bossNumbers = Build.Data("Bosses.json");
 		return bossNumbers.Value;
 	}
 

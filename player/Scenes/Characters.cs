@@ -1,6 +1,4 @@
 // The seven character prefabs (lobby preview and play), with their inspector numbers from src/Data/Characters.json.
-using System;
-using System.IO;
 using System.Text.Json;
 using UnityEngine;
 
@@ -13,13 +11,9 @@ public static partial class Scenes
 	{
 		if (characterData == null)
 		{
-			string path = Path.Combine(AppContext.BaseDirectory, "Data", "Characters.json");
-			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
-			{
-				JsonElement[] all = new JsonElement[doc.RootElement.GetArrayLength()];
-				for (int i = 0; i < all.Length; i++) all[i] = doc.RootElement[i].Clone();
-				characterData = all;
-			}
+			JsonElement all = Build.Data("Characters.json");
+			characterData = new JsonElement[all.GetArrayLength()];
+			for (int i = 0; i < characterData.Length; i++) characterData[i] = all[i];
 		}
 		return characterData;
 	}

@@ -1,6 +1,4 @@
 // The lobby's windows and prefabs: shop, options, roulette, free gold, tutorials, ranking.
-using System;
-using System.IO;
 using System.Text.Json;
 using UnityEngine;
 
@@ -241,11 +239,9 @@ public static partial class Scenes
 	{
 		GameObject p = Build.Prefab("RouletteUI");
 		RouletteManager rm = p.AddComponent<RouletteManager>();
-		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "Roulette.json"))))
-		{
-			rm.fRotTime = doc.RootElement.GetProperty("fRotTime").GetSingle();
-			rm.fBreakForce = doc.RootElement.GetProperty("fBreakForce").GetSingle();
-		}
+		JsonElement numbers = Build.Data("Roulette.json");
+		rm.fRotTime = numbers.GetProperty("fRotTime").GetSingle();
+		rm.fBreakForce = numbers.GetProperty("fBreakForce").GetSingle();
 		rm.g_Panel_RoulettDefault = Build.Obj("Panel_Default", p);
 		rm.g_Roulette_Default = Build.Obj("Roulette_Default", rm.g_Panel_RoulettDefault);
 		rm.g_StartBTN_Default = RouletteStart("btn_roulette_start", rm.g_Panel_RoulettDefault, rm, 1);

@@ -17,7 +17,6 @@
 //   PlayStageDirect()            StageUpDirect on "StageDirect" ("Start_Direct" READY, "StageUp_Direct" with "Label_StageUp")
 //   PlayTutorial(name)           g_Tutorial prefab with a close button
 //   PlayFlash(name)              an inactive scene object that hides itself 0.3 s after it shows (g_PlayerHitFullImage)
-using System.IO;
 using System.Text.Json;
 using UnityEngine;
 
@@ -111,19 +110,15 @@ public static partial class Scenes
 	static void PlayEnemies(GameObject[] oEnemy)
 	{
 		GameObject[] items = PlayItems();
-		string path = Path.Combine(System.AppContext.BaseDirectory, "Data", "Enemies.json");
-		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
+		foreach (JsonElement e in Build.Data("Enemies.json").EnumerateArray())
 		{
-			foreach (JsonElement e in doc.RootElement.EnumerateArray())
-			{
-				int id = e.GetProperty("Id").GetInt32();
-				oEnemy[id] = PlayEnemy(id, e.GetProperty("Kind").GetString(), e.GetProperty("EnemyHp").GetInt32(), e.GetProperty("Damage").GetInt32());
-				InGameItem drop = oEnemy[id].GetComponent<InGameItem>();
-				if (drop == null) continue;
-				drop.g_Gold = items[0];
-				drop.g_ItemHp_Up = items[1];
-				drop.g_ItemDamageUp = items[2];
-			}
+			int id = e.GetProperty("Id").GetInt32();
+			oEnemy[id] = PlayEnemy(id, e.GetProperty("Kind").GetString(), e.GetProperty("EnemyHp").GetInt32(), e.GetProperty("Damage").GetInt32());
+			InGameItem drop = oEnemy[id].GetComponent<InGameItem>();
+			if (drop == null) continue;
+			drop.g_Gold = items[0];
+			drop.g_ItemHp_Up = items[1];
+			drop.g_ItemDamageUp = items[2];
 		}
 	}
 
