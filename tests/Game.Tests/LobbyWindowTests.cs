@@ -65,8 +65,9 @@ public class LobbyWindowTests
 		Session s = Lobby();
 		string popup = s.Do("button 13", "button 201", "show");
 		Assert.Contains("Panel_Double/Label_Text: how many 10 cube do you buy?", popup);
-		s.Do("click Panel_Double/btn_ok", "wait 0.5");
-		Assert.Equal(ShopManager.INAPP_CODE_CUBE_10, ShopManager.m_szCurrentCashItem);
+		string asked = s.Do("click Panel_Double/btn_ok", "wait 0.5");
+		Assert.Contains("android: currentActivity.RequestCashItem(" + ShopManager.INAPP_CODE_CUBE_10 + ")", asked);
+		Assert.DoesNotContain("InApp Request", asked);
 		Assert.False(Active("Popup/Panel_Double"));
 		FromServer(s);
 		Assert.Equal(10, UserInfo.Instance.MY_CUBE);
@@ -333,11 +334,9 @@ public class LobbyWindowTests
 		Assert.Contains("quit", en.Do("button 1"));
 		Assert.True(EngineHost.QuitRequested);
 
-		// Korean: the Kakao icon shows; with no Android activity the invite does nothing, as in the editor.
+		// Korean: the Kakao icon shows; the invite reaches the Android side.
 		Session ko = new Session(null, "Korean");
 		ko.ToLobby();
-		string shown = ko.Do("button 28", "frames 1");
-		Assert.Contains("click btn_kakao", shown);
-		Assert.DoesNotContain("error", shown);
+		Assert.Contains("android: currentActivity.InviteKaKaoFriend()", ko.Do("button 28", "frames 1"));
 	}
 }
