@@ -138,9 +138,11 @@ public class WebLink_Account : MonoBehaviour {
 		{
 			string szURL = UserInfo.Instance.GetServerURL() + "RegNickName.asp";
 			string postdata = UserInfo.Instance.GetLoginKeyParam() + "&" + UserInfo.Instance.GetOsTypeParam() + "&" 
-				+ UserInfo.Instance.GetVersionParam() + "&" + UserInfo.Instance.LanguageID() + "&NickName=" + stPacket.input_NickName;
-			Debug.Log("RegNickName Request:" + szURL + "?" + UserInfo.Instance.GetUserCodeParam() + "&" + postdata);
-			szResult = WebLink_Game.Instance.RequestPost(szURL, postdata);
+				+ UserInfo.Instance.GetVersionParam() + "&" + UserInfo.Instance.LanguageID();
+			// The name goes in the clear part: the encoded Data keeps only the low byte of each character.
+			string notencode = "NickName=" + stPacket.input_NickName;
+			Debug.Log("RegNickName Request:" + szURL + "?" + UserInfo.Instance.GetUserCodeParam() + "&" + postdata + "&" + notencode);
+			szResult = WebLink_Game.Instance.RequestPostWithNotEncode(szURL, notencode, postdata);
 			Debug.Log("RegNickName Result:" + szResult);
 			
 			node = JSONNode.Parse (szResult);

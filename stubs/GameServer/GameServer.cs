@@ -166,7 +166,7 @@ public class GameServer
 
 		switch (api)
 		{
-			case "RegNickName": return RegNickName(u, p);
+			case "RegNickName": return RegNickName(u, form);
 			case "PushToken": return PushToken(u, p);
 			case "CommonInfo": return CommonInfo(u, usedKey);
 			case "InApp": return InApp(u, p);
@@ -232,10 +232,11 @@ public class GameServer
 		return Json(r);
 	}
 
-	string RegNickName(UserState u, Dictionary<string, string> p)
+	// The name comes in the clear form fields: one or more Korean letters, English letters or digits (text #141).
+	string RegNickName(UserState u, Dictionary<string, string> form)
 	{
-		string name = Str(p, "NickName");
-		if (name.Length == 0 || !name.All(char.IsLetterOrDigit))
+		string name = Str(form, "NickName");
+		if (name.Length == 0 || !name.All(c => (c >= '\uAC00' && c <= '\uD7A3') || (c < 128 && char.IsLetterOrDigit(c))))
 			return Fail("401");
 		foreach (UserState o in m_ByCode.Values)
 			if (o != u && o.NickName != null && string.Equals(o.NickName, name, StringComparison.OrdinalIgnoreCase))

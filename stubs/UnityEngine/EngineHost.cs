@@ -273,7 +273,7 @@ namespace UnityEngine
 			s_mouse = s_mousePrev = false;
 			s_mousePos = s_mouseDelta = Vector3.zero;
 			Time.Reset();
-			PlayerPrefs.DeleteAll();
+			PlayerPrefs.Load();
 			Social.Reset();
 		}
 

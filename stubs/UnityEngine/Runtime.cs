@@ -1,6 +1,9 @@
 // Stand-in for Unity's runtime services: Time, Input, Application, Screen, PlayerPrefs, Resources, Debug and their enums.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -124,22 +127,45 @@ namespace UnityEngine
 		public static int vSyncCount = 1;
 	}
 
+	// Kept in the file of GAME_PREFS_FILE (default: the user's data folder), written at each change and
+	// read at each start, so that they reach the next start as on the device.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> s_values = new Dictionary<string, object>();
+		static string s_file;
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static void SetInt(string key, int value) { s_values[key] = value; }
-		public static void SetFloat(string key, float value) { s_values[key] = value; }
-		public static void SetString(string key, string value) { s_values[key] = value; }
+		public static void SetInt(string key, int value) { s_values[key] = value; Save(); }
+		public static void SetFloat(string key, float value) { s_values[key] = value; Save(); }
+		public static void SetString(string key, string value) { s_values[key] = value; Save(); }
 		public static bool HasKey(string key) { return s_values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_values.Remove(key); }
-		public static void DeleteAll() { s_values.Clear(); }
-		public static void Save() { }
+		public static void DeleteKey(string key) { s_values.Remove(key); Save(); }
+		public static void DeleteAll() { s_values.Clear(); Save(); }
+
+		public static void Save()
+		{
+			List<string[]> rows = new List<string[]>();
+			foreach (KeyValuePair<string, object> kv in s_values)
+				rows.Add(new string[] { kv.Value is int ? "i" : kv.Value is float ? "f" : "s", kv.Key, Convert.ToString(kv.Value, CultureInfo.InvariantCulture) });
+			Directory.CreateDirectory(Path.GetDirectoryName(s_file));
+			File.WriteAllText(s_file, JsonSerializer.Serialize(rows));
+		}
+
+		internal static void Load()
+		{
+			s_file = Environment.GetEnvironmentVariable("GAME_PREFS_FILE");
+			if (string.IsNullOrEmpty(s_file))
+				s_file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "game-scripts", "PlayerPrefs.json");
+			s_file = Path.GetFullPath(s_file);
+			s_values.Clear();
+			if (!File.Exists(s_file)) return;
+			foreach (string[] r in JsonSerializer.Deserialize<List<string[]>>(File.ReadAllText(s_file)))
+				s_values[r[1]] = r[0] == "i" ? int.Parse(r[2], CultureInfo.InvariantCulture) : r[0] == "f" ? float.Parse(r[2], CultureInfo.InvariantCulture) : (object)r[2];
+		}
 	}
 
 	public static class Resources

@@ -39,31 +39,26 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void NicknamePanelStaysOpenOnEmptyNameAndClosesOnRegister()
+	public void NicknameRefusedEmptyOrSpacedTakenInKoreanAndBackOnANewDevice()
 	{
-		Session s = new Session();
+		Session s = new Session(null, "Korean");
 		s.ToLobby();
 		Assert.True(Active("NickNameUI"));
 		s.Do("input Input_NickName", "click btn_register", "click Panel_Single/btn_ok");
+		s.Do("input Input_NickName 용 사", "click btn_register", "click Panel_Single/btn_ok");
 		Assert.True(Active("NickNameUI"));
 		Assert.Null(UserInfo.Instance.MY_NICKNAME);
 
-		s.Do("input Input_NickName Hero" + s.PlayerId.Substring(0, 6), "click btn_register");
+		s.Do("input Input_NickName 용사", "click btn_register");
 		Assert.False(Active("NickNameUI"));
-		Assert.Equal("Hero" + s.PlayerId.Substring(0, 6), UserInfo.Instance.MY_NICKNAME);
+		Assert.Equal("용사", UserInfo.Instance.MY_NICKNAME);
 		// Then the first-run control-type choice, its first type ticked.
 		Assert.True(Active("Camera_Operation/btn_type_01/Check"));
-	}
 
-	[Fact]
-	public void NextStartWithNicknameAsksControlTypeOnly()
-	{
-		Session s = new Session();
-		s.ToLobby();
-		s.Do("input Input_NickName Pilot" + s.PlayerId.Substring(0, 6), "click btn_register");
-
-		new Session(s.PlayerId).ToLobby();
-		Assert.Equal("Pilot" + s.PlayerId.Substring(0, 6), UserInfo.Instance.MY_NICKNAME);
+		// The same user on a new device (no PlayerPrefs): the server's nickname, and the control type asked again.
+		System.IO.File.Delete(System.Environment.GetEnvironmentVariable("GAME_PREFS_FILE"));
+		new Session(s.PlayerId, "Korean").ToLobby();
+		Assert.Equal("용사", UserInfo.Instance.MY_NICKNAME);
 		Assert.False(Active("NickNameUI"));
 		Assert.True(Active("OptionControlUI/Camera_Operation"));
 		Assert.Equal(1, Global.OPERATION_TYPE_INDEX);

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -17,7 +18,7 @@ public sealed class Session
 	public readonly List<string> Lines = new List<string>();
 	public readonly string PlayerId;
 
-	/// <summary>A fresh start of the app for a new user (or the given one), with the server running.</summary>
+	/// <summary>A fresh start of the app for a new user, or the next start of the given one, with the server running.</summary>
 	public Session(string playerId = null, string lang = "English")
 	{
 		if (server == null)
@@ -35,6 +36,8 @@ public sealed class Session
 		RestoreStatics();
 		PlayerId = playerId ?? Guid.NewGuid().ToString("N").Substring(0, 12);
 		Environment.SetEnvironmentVariable("GAME_PLAYER_ID", PlayerId);
+		// Each user's device keeps its own PlayerPrefs: a new user starts fresh, the same user's next start finds them.
+		Environment.SetEnvironmentVariable("GAME_PREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId, PlayerId + ".prefs"));
 		EngineHost.Output = delegate (string s) { Lines.Add(s); };
 		Player.Start(lang);
 	}
