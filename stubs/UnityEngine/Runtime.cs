@@ -159,7 +159,7 @@ namespace UnityEngine
 		{
 			s_file = Environment.GetEnvironmentVariable("GAME_PREFS_FILE");
 			if (string.IsNullOrEmpty(s_file))
-				s_file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "game-scripts", "PlayerPrefs.json");
+				s_file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "game-scripts", "PlayerPrefs.json");
 			s_file = Path.GetFullPath(s_file);
 			s_values.Clear();
 			if (!File.Exists(s_file)) return;
