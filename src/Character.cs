@@ -899,7 +899,7 @@ public class Character : MonoBehaviour
 			//P = (겟, 셋, 시간)
 			//h = 콘티뉴 200pt
 			//m = 레드몬스터 50pt, 그린몬스터 50pt, 블루몬스터 50pt
-			//i = 아이템 1개 300pt
+			//i = 아이템 1개 iValue_ItemScore(1500pt)
 			//sc = 보너스 5000pt + 미사용 콘티뉴 카운트0 1000pt / 1 900pt / 2 800pt / 3 700pt / 4 600pt / 5 500pt / 6 400pt / 7 300pt / 8 200pt / 9 100pt / 10 0pt
 			
 			imonsterScore = _gameBoss._bossScore.iStack_MonsterKillCount * (Game_Boss.m_iSelectBossIndex * _gameBoss._bossScore.iValue_MonsterKillScore);
@@ -910,7 +910,7 @@ public class Character : MonoBehaviour
 			                                            (int)_gameBoss._bossScore.iStack_PlaySeconds, 
 			                                            _gameBoss._bossScore.iValue_ClearBonus,
 			                                            Global.TotalGameTime,
-			                                            _gameBoss._bossScore.iStack_ItemScore, 
+			                                            _gameBoss._bossScore.iStack_ItemScore * _gameBoss._bossScore.iValue_ItemScore, 
 			                                            imonsterScore));
 		
 		}

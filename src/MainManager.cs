@@ -134,6 +134,13 @@ public class MainManager : MonoBehaviour
             g_UiReview.SetActive(true);
         }
 
+        // A finished run's score that entered the local top five asks for its name.
+        if (RankManager.m_bNewRank)
+        {
+            RankManager.m_bNewRank = false;
+            g_UiRankInput.SetActive(true);
+        }
+
         SetCashCharacter_AbilityIcon();
 
         // The else-if chain completes only the highest gold threshold reached. For example,

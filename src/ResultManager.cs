@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Result window of a run (ResultUI / Boss_ResultUI). Character starts SetResult_NOMAL or
 /// SetResult_BOSS on itself once the window is made; they show the run, send it to the server
-/// with GameResult and count the finished game.
+/// with GameResult and count the finished game; a normal run's score goes to the local top five.
 /// </summary>
 public class ResultManager : MonoBehaviour
 {
@@ -25,7 +25,6 @@ public class ResultManager : MonoBehaviour
 
 	// 보스 점수
 	const int CONTINUE_SCORE		= 200;
-	const int ITEM_SCORE			= 300;
 	const int CONTINUE_BONUS_MAX	= 1000;
 	const int CONTINUE_BONUS_STEP	= 100;
 
@@ -43,6 +42,8 @@ public class ResultManager : MonoBehaviour
 		lbl_Gold.text		= Utility.SetComma(_gold);
 		lbl_Score.text		= Utility.SetComma(iScore);
 
+		RankManager.SetNewRankScore(iScore);
+
 		// GameID (0) was set by Game, and the game key by GameStart.
 		SendGameResult(iScore, GameSeconds(_totalGameTime), _gold, 0);
 	}
@@ -50,7 +51,7 @@ public class ResultManager : MonoBehaviour
 	/// <summary>
 	/// F.P = P + h + m + i + sc (Character.cs): P = damage dealt - damage taken - play seconds
 	/// (not below 0); h = 200 for each continue; m = the monster score Character computed;
-	/// i = 300 for each item; sc, on a clear only = clear bonus + 1000 - 100 for each continue
+	/// i = the item score Character computed; sc, on a clear only = clear bonus + 1000 - 100 for each continue
 	/// (0 from 10 continues).
 	/// </summary>
 	public IEnumerator SetResult_BOSS(int _gameId, bool _lastBossClear, int _getDamage, int _setDamage, int _playSeconds, int _clearBonus, string _totalGameTime, int _itemScore, int _monsterScore)
@@ -64,7 +65,6 @@ public class ResultManager : MonoBehaviour
 		}
 
 		int iContinueScore	= Character.m_iContinueCount * CONTINUE_SCORE;
-		int iItemScore		= _itemScore * ITEM_SCORE;
 
 		int iClearScore = 0;
 		if(_lastBossClear)
@@ -77,14 +77,14 @@ public class ResultManager : MonoBehaviour
 			iClearScore = _clearBonus + iContinueBonus;
 		}
 
-		int iScore = iPlayScore + iContinueScore + _monsterScore + iItemScore + iClearScore;
+		int iScore = iPlayScore + iContinueScore + _monsterScore + _itemScore + iClearScore;
 
 		lbl_GameTime.text		= GameTimeText(_totalGameTime);
 		lbl_GetDamage.text		= Utility.SetComma(_getDamage);
 		lbl_SetDamage.text		= Utility.SetComma(_setDamage);
 		lbl_ContinueScore.text	= Utility.SetComma(iContinueScore);
 		lbl_MonsterScore.text	= Utility.SetComma(_monsterScore);
-		lbl_ItemScore.text		= Utility.SetComma(iItemScore);
+		lbl_ItemScore.text		= Utility.SetComma(_itemScore);
 		lbl_ClearBonus.text		= Utility.SetComma(iClearScore);
 		lbl_Score.text			= Utility.SetComma(iScore);
 

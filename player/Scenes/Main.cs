@@ -49,6 +49,7 @@ public static partial class Scenes
 		reg.ipt_NicknameText = Build.Add<UIInput>("Input_NickName", mm.g_UiNickNameInput);
 		UILabel nickTitle = Build.Label("Label_Title", mm.g_UiNickNameInput, string.Empty);
 
+		mm.g_UiRankInput = GameObject.Find("RankManager").transform.Find("RankInputUI").gameObject;
 		mm.g_UiReview = Build.Obj("ReviewUI", null, false);
 		Build.Button(42, "btn_review_ok", mm.g_UiReview).g_UiReview = mm.g_UiReview;
 		Build.Button(43, "btn_review_cancel", mm.g_UiReview).g_UiReview = mm.g_UiReview;

@@ -396,9 +396,11 @@ public class GameServer
 			if (i < 100)
 				world.Add(new Dictionary<string, object> { { "Rank", i + 1 }, { "UserCode", int.Parse(ranked[i].UserCode) },
 					{ "NickName", ranked[i].NickName == null ? "" : ranked[i].NickName }, { "Score", s.Value }, { "GameTime", s.GameTime }, { "CharacterUID", s.CharacterUID } });
-			if (ranked[i] == u)
-				mine.Add(new Dictionary<string, object> { { "MyRank", i + 1 }, { "MyScore", s.Value }, { "MyGameTime", s.GameTime }, { "MyCharacterUID", s.CharacterUID } });
 		}
+		// The asking user's row in every GameID: rank 0 and score 0 without a score there.
+		int at = ranked.IndexOf(u);
+		UserState.Score my = at < 0 ? new UserState.Score() : u.Best[gameId];
+		mine.Add(new Dictionary<string, object> { { "MyRank", at + 1 }, { "MyScore", my.Value }, { "MyGameTime", my.GameTime }, { "MyCharacterUID", my.CharacterUID } });
 		Dictionary<string, object> r = Yes();
 		r["myranking"] = mine;
 		r["worldranking"] = world;

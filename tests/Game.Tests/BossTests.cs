@@ -176,21 +176,32 @@ public class BossTests
 	}
 
 	[Fact]
-	public void ItemBoxReachedCountsForTheBossScoreAndActs()
+	public void ItemBoxesReachedCountForTheBossScoreAndAct()
 	{
 		Session s = new Session();
 		s.ToLobby();
 		Game_Boss gb = Enter(s, 1);
+		gb.g_Boss[0].GetComponent<BossData>().Hp = 300;
 		s.Do("wait 3");
 		Character hero = Global.m_gCurrentCharacter.GetComponent<Character>();
 		int damage = hero.m_iCurrentDamage;
 		hero.m_iCurrentHP = 300;
-		GameObject box = (GameObject)Object.Instantiate(gb.g_RandomItem);
-		box.transform.position = hero.transform.position;
-		s.Do("frames 2");
-		Assert.False(box.activeSelf);
-		Assert.Equal(1, gb._bossScore.iStack_ItemScore);
-		Assert.True(hero.m_iCurrentHP == 400 || hero.m_iCurrentDamage == damage + 50);
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject box = (GameObject)Object.Instantiate(gb.g_RandomItem);
+			box.transform.position = hero.transform.position;
+			s.Do("frames 2");
+			Assert.False(box.activeSelf);
+			if (i == 0) Assert.True(hero.m_iCurrentHP == 400 || hero.m_iCurrentDamage == damage + 50);
+		}
+		Assert.Equal(2, gb._bossScore.iStack_ItemScore);
+
+		// Each box counts Game_Boss's item value (1500) in the boss result and the score sent.
+		string shown = s.Do("wait 11", "show");
+		Assert.Contains("Panel_popup/Label_ItemScore: 3,000", shown);
+		int score = gb._bossScore.iStack_SetDamage - gb._bossScore.iStack_GetDamage - (int)gb._bossScore.iStack_PlaySeconds
+			+ gb._bossScore.iStack_MonsterKillCount * 100 + 3000 + 61000;
+		Assert.Contains("&Score=" + score + "&", shown);
 	}
 
 	[Fact]

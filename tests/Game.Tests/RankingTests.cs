@@ -72,6 +72,8 @@ public class RankingTests
 		b.Do("button 53");
 		Assert.False(Active("RankUI/Panel_Boss01"));
 		Assert.True(Active("RankUI/Panel_Boss02"));
+		// No score in this boss: the own row is rank 0, not the last tab's rank.
+		Assert.Contains("Panel_Boss02/Row_My/Label_Rank: 0\n", b.Do("wait 0.4", "click Panel_Boss02/btn_refresh", "show"));
 		b.Do("button 50");
 		Assert.True(Active("RankUI/Panel_Nomal"));
 		Assert.False(Active("RankUI/Panel_Boss02"));
@@ -81,25 +83,44 @@ public class RankingTests
 		Assert.False(Active("RankManager/RankUI"));
 	}
 
+	/// <summary>A normal run from the lobby, seeded, to its result and back: the hero falls after some seconds.</summary>
+	static int NomalRun(Session s, int seed, float seconds)
+	{
+		s.Do("button 11", "wait 1.6");
+		Random.seed = seed;
+		s.Do("wait " + seconds);
+		Global.m_gCurrentCharacter.GetComponent<Character>().PlayerHit(100000);
+		s.Do("wait 2.5", "button 41", "wait 2.5", "button 21", "wait 2");
+		Assert.Equal("Main", EngineHost.LoadedScene);
+		return Global.m_iGameScore;
+	}
+
 	[Fact]
-	public void RankRegisterNamesTheMarkedSlotAndAnEmptyNameBecomesYou()
+	public void FinishedRunsEnterTheLocalFiveInOrderAndTheLobbyAsksTheirNames()
 	{
 		Session s = Player("R" + System.Guid.NewGuid().ToString("N").Substring(0, 8));
 		GameObject input = GameObject.Find("RankManager").transform.Find("RankInputUI").gameObject;
 
-		RankManager.m_iNewRankNum = 2;
-		input.SetActive(true);
-		string shown = s.Do("input Input_RankName Alice", "click RankInputUI/btn_register", "show");
-		Assert.Equal("Alice", PlayerPrefs.GetString("RankName03"));
-		Assert.Equal(0, RankManager.m_iNewRankNum);
+		int first = NomalRun(s, 5, 20);
+		Assert.True(input.activeSelf);
+		s.Do("input Input_RankName Alice", "click RankInputUI/btn_register");
 		Assert.False(input.activeSelf);
-		Assert.Contains("RankUI/Panel_Local/Local_2/Label_Name: Alice", shown);
+		int second = NomalRun(s, 7, 12);
+		Assert.True(first > 0 && second > 0);
+		Assert.True(input.activeSelf);
+		string shown = s.Do("input Input_RankName", "click RankInputUI/btn_register", "show");
+		string high = first >= second ? "Alice" : "YOU", low = first >= second ? "YOU" : "Alice";
+		Assert.Contains("Panel_Local/Local_0/Label_Name: " + high + "\n", shown);
+		Assert.Contains("Panel_Local/Local_0/Label_Score: " + Utility.SetComma(System.Math.Max(first, second)) + "\n", shown);
+		Assert.Contains("Panel_Local/Local_1/Label_Name: " + low + "\n", shown);
+		Assert.Contains("Panel_Local/Local_1/Label_Score: " + Utility.SetComma(System.Math.Min(first, second)) + "\n", shown);
+		Assert.Contains("Panel_Local/Local_2/Label_Score: 0\n", shown);
 
-		RankManager.m_iNewRankNum = 4;
-		input.SetActive(true);
-		shown = s.Do("input Input_RankName", "click RankInputUI/btn_register", "show");
-		Assert.Equal("YOU", PlayerPrefs.GetString("RankName05"));
-		Assert.Contains("RankUI/Panel_Local/Local_4/Label_Name: YOU", shown);
-		Assert.Contains("RankUI/Panel_Local/Local_2/Label_Name: Alice", shown);
+		// A five kept from earlier runs, all above the next run: it changes nothing and opens nothing.
+		for (int i = 0; i < 5; i++) PlayerPrefs.SetInt("Score0" + (i + 1), 5000000 - i * 1000000);
+		NomalRun(s, 7, 12);
+		Assert.False(input.activeSelf);
+		Assert.Equal(1000000, PlayerPrefs.GetInt("Score05"));
+		Assert.Equal(low, PlayerPrefs.GetString("RankName02"));
 	}
 }
