@@ -45,9 +45,7 @@ public static partial class Scenes
 			b.tag = "BOSS";
 			b.transform.localPosition = new Vector3(-0.25f, 0f, 1.85f);
 			b.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
-			BoxCollider box = b.AddComponent<BoxCollider>();
-			box.size = new Vector3(1.6f, 1f, 0.6f);
-			box.isTrigger = true;
+			PlayBox(b, new Vector3(1.6f, 1f, 0.6f), true);
 			b.AddComponent<BossData>();
 			GameObject model = Build.Obj("model", b);
 			model.AddComponent<Animation>();
@@ -81,31 +79,36 @@ public static partial class Scenes
 	}
 
 	/// <summary>One column of a column attack: rises from below the tile, hurts the player it touches.</summary>
-	static GameObject ColumnPiece(string name, GameObject parent, Vector3 pos)
+	static GameObject ColumnPiece(string name, GameObject parent, Vector3 pos, float height)
 	{
 		GameObject c = Build.Obj(name, parent, false);
 		c.transform.localPosition = pos;
-		BoxCollider box = c.AddComponent<BoxCollider>();
-		box.size = new Vector3(0.4f, 0.8f, 0.4f);
-		box.isTrigger = true;
+		PlayBox(c, new Vector3(0.4f, height, 0.4f), true);
 		c.AddComponent<ColumnMissile>();
 		return c;
 	}
 
-	/// <summary>BossInfo/BossAI_02 FireMissile_Column: ColumnManager with eight columns along its local -x,
-	/// which the boss's facing + 90° turns down the grid column; a warning marker while it waits.</summary>
-	static GameObject BossColumn(string name)
+	/// <summary>A ColumnManager with eight columns along its local -x, which the caster's facing + 90° turns down
+	/// the grid line from the caster inward; they rise from y -1, hit once, and sink.</summary>
+	static ColumnManager ColumnLine(string name, float upTime, float height)
 	{
 		GameObject p = Build.Prefab(name);
 		ColumnManager cm = p.AddComponent<ColumnManager>();
 		cm.Start_GapTime = 0.05f;
-		cm.Start_UpTime = 10f;
+		cm.Start_UpTime = upTime;
 		cm.End_BurrowDelay = 0.5f;
 		cm.End_BurrowTime = 4f;
-		cm._activeFalseTime = Build.Add<ActiveFalseTime>("Danger", p);
 		for (int i = 0; i < 8; i++)
-			cm.g_ColumnObject[i] = ColumnPiece("Column_" + i, p, new Vector3(-0.5f * (i + 1), -1f, 0f));
-		return p;
+			cm.g_ColumnObject[i] = ColumnPiece("Column_" + i, p, new Vector3(-0.5f * (i + 1), -1f, 0f), height);
+		return cm;
+	}
+
+	/// <summary>BossInfo/BossAI_02 FireMissile_Column: a column line with a warning marker while it waits.</summary>
+	static GameObject BossColumn(string name)
+	{
+		ColumnManager cm = ColumnLine(name, 10f, 0.8f);
+		cm._activeFalseTime = Build.Add<ActiveFalseTime>("Danger", cm.gameObject);
+		return cm.gameObject;
 	}
 
 	/// <summary>g_WholeObject / g_HalfObject: WholeAttack over rows of eight ColumnMissile columns, placed at
@@ -120,7 +123,7 @@ public static partial class Scenes
 			GameObject row = Build.Obj("Row_" + r, p, false);
 			row.transform.localPosition = new Vector3(0f, 0f, -0.5f * (r + 1));
 			for (int c = 0; c < 8; c++)
-				ColumnPiece("Column_" + c, row, new Vector3(0.5f * c, -1f, 0f)).SetActive(true);
+				ColumnPiece("Column_" + c, row, new Vector3(0.5f * c, -1f, 0f), 0.8f).SetActive(true);
 			wa.g_ColumnObject[r] = row;
 		}
 		return p;
@@ -130,9 +133,7 @@ public static partial class Scenes
 	static GameObject Shield(string name)
 	{
 		GameObject p = Build.Prefab(name);
-		BoxCollider box = p.AddComponent<BoxCollider>();
-		box.size = new Vector3(0.4f, 1f, 0.4f);
-		box.isTrigger = true;
+		PlayBox(p, new Vector3(0.4f, 1f, 0.4f), true);
 		p.AddComponent<IN_Unbeatable>();
 		p.AddComponent<ActiveFalseTime>().Time = 8f;
 		return p;
@@ -141,10 +142,7 @@ public static partial class Scenes
 	/// <summary>Hurting area: a Trap on its own trigger collider.</summary>
 	static Trap TrapArea(GameObject go, Vector3 center, Vector3 size)
 	{
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.center = center;
-		box.size = size;
-		box.isTrigger = true;
+		PlayBox(go, size, true).center = center;
 		return go.AddComponent<Trap>();
 	}
 

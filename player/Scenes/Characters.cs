@@ -59,8 +59,7 @@ public static partial class Scenes
 	/// sheep, and the child "Berserker_Nomal". The generic pass gives the effect objects (inactive children).</summary>
 	static void CharacterCombat(GameObject p, Character c, GameObject model, int index)
 	{
-		BoxCollider body = p.AddComponent<BoxCollider>();
-		body.size = new Vector3(0.4f, 1f, 0.4f);
+		PlayBox(p, new Vector3(0.4f, 1f, 0.4f), false);
 		c.mat_Player = new Material();
 		c.mat_ChangeDummy = new Material();
 		c.AniTest = new C_Animation[0];
@@ -69,9 +68,7 @@ public static partial class Scenes
 		Build.Obj("Berserker_Nomal", p);
 
 		c.MissileEffect = Build.Prefab("Missile_" + p.name);
-		BoxCollider shot = c.MissileEffect.AddComponent<BoxCollider>();
-		shot.size = new Vector3(0.2f, 1f, 0.2f);
-		shot.isTrigger = true;
+		PlayBox(c.MissileEffect, new Vector3(0.2f, 1f, 0.2f), true);
 		c.MissileEffect.AddComponent<Missile>().BulletSpeed = 6f;
 
 		c.FireMissile_Charge = Build.Prefab("Charge_" + p.name);
@@ -100,9 +97,7 @@ public static partial class Scenes
 		{
 			areas[i] = Build.Obj("ChargeArea_" + i, charge.gameObject, false);
 			areas[i].transform.localPosition = new Vector3(0.5f * x, 0f, 0.5f * z);
-			BoxCollider box = areas[i].AddComponent<BoxCollider>();
-			box.size = new Vector3(0.45f, 1f, 0.45f);
-			box.isTrigger = true;
+			PlayBox(areas[i], new Vector3(0.45f, 1f, 0.45f), true);
 			areas[i].AddComponent<ChargeCollider>();
 			areas[i].AddComponent<ActiveFalseTime>().Time = 0.3f;
 			x += dx; z += dz;

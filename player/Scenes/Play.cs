@@ -63,9 +63,7 @@ public static partial class Scenes
 		GameObject w = Build.Obj(name, null);
 		w.tag = "Wall";
 		w.transform.localPosition = pos;
-		BoxCollider box = w.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = true;
+		PlayBox(w, size, true);
 	}
 
 	static void PlayMaps(GameObject[] maps)
@@ -162,26 +160,12 @@ public static partial class Scenes
 		return e;
 	}
 
-	/// <summary>A line of 8 columns from the caster's lane end inward (the manager is turned 90 degrees from the
-	/// caster, so its local -x runs inward); they rise from y -1, hit once, and sink.</summary>
+	/// <summary>A column line from the caster's lane end inward (ColumnLine) with the enemy's damage.</summary>
 	static GameObject PlayColumns(string name, int damage)
 	{
-		GameObject p = Build.Prefab(name);
-		ColumnManager cm = p.AddComponent<ColumnManager>();
-		cm.Start_GapTime = 0.05f;
-		cm.Start_UpTime = 8f;
-		cm.End_BurrowDelay = 0.5f;
-		cm.End_BurrowTime = 4f;
+		ColumnManager cm = ColumnLine(name, 8f, 1f);
 		cm.iColumnDamage = damage;
-		for (int i = 0; i < 8; i++)
-		{
-			GameObject c = Build.Obj("column_" + i, p, false);
-			c.transform.localPosition = new Vector3(-0.5f * (i + 1), -1f, 0f);
-			PlayBox(c, new Vector3(0.4f, 1f, 0.4f), true);
-			c.AddComponent<ColumnMissile>();
-			cm.g_ColumnObject[i] = c;
-		}
-		return p;
+		return cm.gameObject;
 	}
 
 	static void PlayDangers(GameObject[] images)
