@@ -233,10 +233,12 @@ public class ButtonManager : MonoBehaviour {
 							UserInfo.Instance.m_packet_StorePurchaseMulti.input_StoreIDList += "," + ItemManager.arr_ItemEquip[i].ToString();
 						}
 					}
-					// A false result from the store request stops the run before GameStart is
-					// sent.
-					if (!WebLink_Store.Instance.StorePurchaseMulti())
+					// A false result from the store request gives the gold back and stops the run
+					// before GameStart is sent.
+					if (!WebLink_Store.Instance.StorePurchaseMulti()) {
+						UserInfo.Instance.MY_GOLD += ItemManager.m_iCurrentEquipItemPrice;
 						return;
+					}
 				}
 
 				UserInfo.Instance.m_packet_GameStart.input_CharacterUID = Global.m_iCurrentCharacterIndex;
@@ -282,8 +284,10 @@ public class ButtonManager : MonoBehaviour {
 							UserInfo.Instance.m_packet_StorePurchaseMulti.input_StoreIDList += "," + ItemManager.arr_ItemEquip[i].ToString();
 						}
 					}
-					if (!WebLink_Store.Instance.StorePurchaseMulti())
-					return;
+					if (!WebLink_Store.Instance.StorePurchaseMulti()) {
+						UserInfo.Instance.MY_GOLD += ItemManager.m_iCurrentEquipItemPrice;
+						return;
+					}
 				}
 				// The flag is raised only after gold and the item purchase have both succeeded, so
 				// a failed attempt can be retried.
@@ -327,8 +331,10 @@ public class ButtonManager : MonoBehaviour {
 							UserInfo.Instance.m_packet_StorePurchaseMulti.input_StoreIDList += "," + ItemManager.arr_ItemEquip[i].ToString();
 						}
 					}
-					if (!WebLink_Store.Instance.StorePurchaseMulti())
-					return;
+					if (!WebLink_Store.Instance.StorePurchaseMulti()) {
+						UserInfo.Instance.MY_GOLD += ItemManager.m_iCurrentEquipItemPrice;
+						return;
+					}
 				}
 				m_iBossEnterFlag++;
 				UserInfo.Instance.m_packet_GameStart.input_CharacterUID = Global.m_iCurrentCharacterIndex;
@@ -367,8 +373,10 @@ public class ButtonManager : MonoBehaviour {
 							UserInfo.Instance.m_packet_StorePurchaseMulti.input_StoreIDList += "," + ItemManager.arr_ItemEquip[i].ToString();
 						}
 					}
-					if (!WebLink_Store.Instance.StorePurchaseMulti())
-					return;
+					if (!WebLink_Store.Instance.StorePurchaseMulti()) {
+						UserInfo.Instance.MY_GOLD += ItemManager.m_iCurrentEquipItemPrice;
+						return;
+					}
 				}
 				m_iBossEnterFlag++;
 				UserInfo.Instance.m_packet_GameStart.input_CharacterUID = Global.m_iCurrentCharacterIndex;
@@ -745,8 +753,10 @@ public class ButtonManager : MonoBehaviour {
 							UserInfo.Instance.m_packet_StorePurchaseMulti.input_StoreIDList += "," + ItemManager.arr_ItemEquip[i].ToString();
 						}
 					}
-					if (!WebLink_Store.Instance.StorePurchaseMulti())
+					if (!WebLink_Store.Instance.StorePurchaseMulti()) {
+						UserInfo.Instance.MY_GOLD += ItemManager.m_iCurrentEquipItemPrice;
 						return;
+					}
 				}
 				UserInfo.Instance.m_packet_GameStart.input_CharacterUID = Global.m_iCurrentCharacterIndex;
 				WebLink_Game.Instance.GameStart();

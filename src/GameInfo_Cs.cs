@@ -85,9 +85,10 @@ public class GameInfo_Cs : MonoBehaviour
         else if (_instance != this) // 인스턴스가 있으나 자신이 아닌 경우 
         {
             Debug.LogWarning("A singleton already exists! Destroying new one.");
-            // Destroy(this) removes only the duplicate component, not its GameObject. Awake
-            // carries on afterwards, so the Lst_Char and ad setup below run again.
+            // Destroy(this) removes only the duplicate component, not its GameObject, which may
+            // carry other components. The Lst_Char and ad setup below are not run again.
             Destroy(this); // 파괴합니다.
+            return;
         }
 
         Lst_Char = UserInfo.Instance.m_packet_GetCharacterList.GetLst();

@@ -30,8 +30,9 @@ public class PopupManager : MonoBehaviour {
 		}else{
 			if (_instance != this) { 
 				Debug.LogWarning("A singleton already exists! Destroying new one.");
-				// Only the component is removed; the duplicate GameObject and its panels remain in
-				// the scene.
+				// The duplicate's own panels go with it; its GameObject, which may carry other
+				// components, remains in the scene.
+				Destroy(g_UiPopup);
 				Destroy(this); 
 			} 
 		}

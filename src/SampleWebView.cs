@@ -34,6 +34,9 @@ public class SampleWebView : MonoBehaviour
 
 
 
+		// An earlier call's web view is destroyed first, so only one exists.
+		if (webViewObject != null)
+			Destroy(webViewObject.gameObject);
 		webViewObject = (new GameObject("WebViewObject")).AddComponent<WebViewObject>();
 		webViewObject.Init((msg) => {
 			Debug.Log(string.Format("CallFromJS[{0}]", msg));
@@ -55,7 +58,7 @@ public class SampleWebView : MonoBehaviour
 		{
 			// The injected script defines window.Unity.call, which sends messages through a
 			// temporary iframe with the unity: scheme. Those messages reach the Init callback.
-			webViewObject.LoadURL("file://"+Application.dataPath + "/WebPlayerTemplates/unity-webview/" + Url);
+			webViewObject.LoadURL(URL);
 			webViewObject.EvaluateJS(
 				@"window.addEventListener('load', function() {"+
 				"\twindow.Unity = {" +
@@ -100,7 +103,9 @@ public class SampleWebView : MonoBehaviour
 	{
 		float Top = Screen.height *(11*0.01f);
 		
-		// Each call creates a new WebViewObject, and WebViewHide only hides the latest one.
+		// Each call creates a new WebViewObject; an earlier call's one is destroyed first.
+		if (webViewObject != null)
+			Destroy(webViewObject.gameObject);
 		webViewObject = (new GameObject("WebViewObject")).AddComponent<WebViewObject>();
 		webViewObject.Init((msg) => {
 			Debug.Log(string.Format("CallFromJS[{0}]", msg));

@@ -43,7 +43,7 @@ public class ShopManager : MonoBehaviour {
 	
 	#region MonoBehaviour Methods
 
-	void FixedUpdate()
+	void Update()
 	{
 		
 		// Target is kept between frames, so the last tab hit stays selected until another collider

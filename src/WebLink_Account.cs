@@ -284,6 +284,7 @@ public class WebLink_Account : MonoBehaviour {
 	private void RequestExceptionTimeout(WebException err, string FuncName)
 	{
 		Debug.Log ("RequestExceptionTimeout : " + err);
+		WebLink_Game.Instance.SetRequestRepeatCnt (0, string.Empty);
 	}
 				
 	private void RequestWebException(WebException err, string FuncName)
@@ -293,7 +294,7 @@ public class WebLink_Account : MonoBehaviour {
 	
 	private void RequestSystemException(Exception err, string FuncName)
 	{
-
+		Debug.Log ("RequestSystemException : " + err);
 	}
 	
 	#region Instance

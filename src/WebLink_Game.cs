@@ -496,9 +496,8 @@ public class WebLink_Game : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns true only when the server reports "yes". A throttled call, a retry branch, a network
-	/// error or a server failure all return false. After a timeout retry the nested call's outcome
-	/// is discarded and false is returned regardless.
+	/// Returns true only when the server reports "yes". A throttled call, a network error or a
+	/// server failure return false. After a timeout the retry's outcome is returned.
 	/// </summary>
 	public bool CharacterLevelUp()
 	{
@@ -534,8 +533,7 @@ public class WebLink_Game : MonoBehaviour {
 				{
 					SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
 					
-                    CharacterLevelUp();
-                    return false;					
+                    return CharacterLevelUp();
 				}
 				else
 				{
@@ -556,12 +554,12 @@ public class WebLink_Game : MonoBehaviour {
 		
 		if (stPacket.success.Equals ("yes"))
 		{
-			// The level is stored before CommonInfo refreshes shared state. The early return true
-			// skips the SetRequestRepeatCnt(0) below, so no throttle window is stamped on success.
+			// The level is stored before CommonInfo refreshes shared state.
 			stPacket.resultlv = node["user"]["resultlv"].AsInt;
 					
 			WebLink_Store.Instance.CommonInfo();
 
+			SetRequestRepeatCnt (0, myClassName.Name);
 			return true;
 		}
 		else
@@ -577,8 +575,7 @@ public class WebLink_Game : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns true on "yes". This method never calls SetRequestRepeatCnt(0), so its success
-	/// neither resets a leftover retry count nor starts a throttle window.
+	/// Returns true on "yes"; after a timeout the retry's outcome is returned.
 	/// </summary>
 	public bool ReviewReward()
 	{
@@ -614,8 +611,7 @@ public class WebLink_Game : MonoBehaviour {
 				{
 					SetRequestRepeatCnt (nCnt + 1, myClassName.Name);
 					
-                    ReviewReward();
-                    return false;					
+                    return ReviewReward();
 				}
 				else
 				{
@@ -638,6 +634,7 @@ public class WebLink_Game : MonoBehaviour {
 		{
 			WebLink_Store.Instance.CommonInfo();
 
+			SetRequestRepeatCnt (0, myClassName.Name);
 			return true;
 		}
 		else
@@ -1137,6 +1134,8 @@ public class WebLink_Game : MonoBehaviour {
 	private void RequestExceptionTimeout(WebException err, string FuncName)
 	{
 		Debug.Log ("RequestExceptionTimeout : " + err);
+		// The retries are spent: the next request starts with its own.
+		SetRequestRepeatCnt (0, string.Empty);
 	}
 				
 	private void RequestWebException(WebException err, string FuncName)
@@ -1147,11 +1146,11 @@ public class WebLink_Game : MonoBehaviour {
 	
 	/// <summary>
 	/// Non-web exceptions, including JSON parse failures and Int32.Parse errors inside the try
-	/// block, end here with no log.
+	/// block, end here.
 	/// </summary>
 	private void RequestSystemException(Exception err, string FuncName)
 	{
-
+		Debug.Log ("RequestSystemException : " + err);
 	}
 	
 	/// <summary>

@@ -339,7 +339,7 @@ public class WebLink_Store : MonoBehaviour
 				if( GetRequestRepeatCnt() < 3  )
 				{
 					SetRequestRepeatCnt( (nRepeatCnt+1) , mInfo.Name );
-					StorePurchaseMulti();
+					return StorePurchaseMulti();
 				}
 				else
 				{
@@ -361,6 +361,7 @@ public class WebLink_Store : MonoBehaviour
 		
 		if(packet.success.Equals("yes") )
 		{
+			SetRequestRepeatCnt(0, mInfo.Name );
 			return true;
 		}
 		else
@@ -382,6 +383,7 @@ public class WebLink_Store : MonoBehaviour
 	private void RequestExceptionTimeout( WebException err , string FuncName )
 	{
 		Debug.Log("RequestExceptionTimeout : " + err);
+		SetRequestRepeatCnt(0, string.Empty);
 	}
 	
 	private void RequestWebException( WebException err , string FuncName )
@@ -392,6 +394,7 @@ public class WebLink_Store : MonoBehaviour
 	
 	private void RequestSystemException( Exception err , string FuncName )
 	{
+		Debug.Log("RequestSystemException : " + err);
 	}
 	
 	public string RequestPostWithNotEncode(string url, string notencode, string senddata)

@@ -73,7 +73,14 @@ public class GameTests
 	{
 		Session s = new Session();
 		s.ToLobby();
-		string shown = s.Do("click ItemList/btn_item_6", "click ItemList/btn_item_7", "button 11", "wait 2", "show");
+		s.Do("click ItemList/btn_item_6", "click ItemList/btn_item_7");
+		// With the server out of reach the items are not bought: the gold stays and the lobby too.
+		string shown = s.Through(Session.Refusing(), "button 11", "wait 2", "show");
+		Assert.Contains("RequestWebException", shown);
+		Assert.Contains("gold: 10000", shown);
+		Assert.Contains("scene: Main", shown);
+
+		shown = s.Do("button 11", "wait 2", "show");
 		Assert.Contains("StorePurchaseMulti Result:{\"success\":\"yes\"}", shown);
 		Assert.Contains("GameStart Result:{\"success\":\"yes\"", shown);
 		Assert.Contains("scene: Game", shown);

@@ -185,6 +185,12 @@ public class LobbyTests
 		Assert.Contains("MainManager/Label_Gold: 9,500", shown);
 		Assert.Equal(9500, UserInfo.Instance.MY_GOLD);
 		Assert.Equal(2, GameInfo_Cs.Instance.iCharacterLevel[0]);
+
+		// The first request is lost and times out; the retry levels up, and the panel shows it.
+		shown = s.Through(Session.LosingFirst(), "click btn_levelup", "wait 1", "show");
+		Assert.Contains("SetRequestRepeatCnt : 1", shown);
+		Assert.Contains("CharInfo/Label_Name: Lv3. Duran", shown);
+		Assert.Equal(3, GameInfo_Cs.Instance.iCharacterLevel[0]);
 	}
 
 	[Fact]

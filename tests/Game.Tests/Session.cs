@@ -6,6 +6,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -48,6 +49,44 @@ public sealed class Session
 		int from = Lines.Count;
 		foreach (string c in commands) Player.Do(c);
 		return string.Join("\n", Lines.GetRange(from, Lines.Count - from));
+	}
+
+	/// <summary>Runs player commands with the server reached through the given address.</summary>
+	public string Through(string url, params string[] commands)
+	{
+		string server = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+		try { return Do(commands); }
+		finally { Environment.SetEnvironmentVariable("GAME_SERVER_URL", server); }
+	}
+
+	/// <summary>An address where nothing listens: each request is refused.</summary>
+	public static string Refusing()
+	{
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return "http://127.0.0.1:" + port + "/";
+	}
+
+	/// <summary>An address that loses the first request (never answered, so it times out) and passes the rest to the server.</summary>
+	public static string LosingFirst()
+	{
+		int port = new Uri(Environment.GetEnvironmentVariable("GAME_SERVER_URL")).Port;
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		Task.Run(async delegate
+		{
+			TcpClient lost = await l.AcceptTcpClientAsync();
+			while (true)
+			{
+				TcpClient c = await l.AcceptTcpClientAsync(), s = new TcpClient("127.0.0.1", port);
+				_ = c.GetStream().CopyToAsync(s.GetStream());
+				_ = s.GetStream().CopyToAsync(c.GetStream());
+			}
+		});
+		return "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/";
 	}
 
 	/// <summary>Prologue, intro login, title: ends in the lobby.</summary>
