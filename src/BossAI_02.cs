@@ -190,7 +190,7 @@ public class BossAI_02 : MonoBehaviour {
 		bWantLethalFlag = false;
 		m_bDropState = false;
 		
-		StartCoroutine(NomalAttack(5f));
+		StartCoroutine("NomalAttack", 5f);
 		
 		// The first lethal attack is scheduled iBossWholeAttackDelayTime (50) seconds after the
 		// boss appears.
@@ -265,7 +265,7 @@ public class BossAI_02 : MonoBehaviour {
 		if(_gameBoss.e_bossState != Game_Boss.E_BossState.DIE && !Game_Boss.m_bSummonState && !m_bLethalAttack)
 		{
 			yield return new WaitForSeconds(_startDelay);				
-			StartCoroutine(NomalColumnAttackType());
+			StartCoroutine("NomalColumnAttackType");
 		}
 	}
 	
@@ -339,7 +339,7 @@ public class BossAI_02 : MonoBehaviour {
 		e_Attack_Patten = e_ATTACK_PATTEN.IDLE;
 		
 		ConditionAttack(_gameBoss.m_iBossCurrentHP_Precent);
-		StartCoroutine(NomalAttack(0.8f));
+		StartCoroutine("NomalAttack", 0.8f);
 	}
 
 	IEnumerator Hand_Left_Attack()
@@ -539,6 +539,7 @@ public class BossAI_02 : MonoBehaviour {
 			
 			GameObject CurrentDropObject = Instantiate(g_DropObject) as GameObject;
 			CurrentDropObject.GetComponent<Boss_DropObject>().NoticeTime = fRepeatAt_03_NoticeTime;
+			CurrentDropObject.GetComponent<Boss_DropObject>().Damage = iRepeatAt_03_Damage;
 			
 			//연속공격필살기
 			if(Character.m_iCurrentMatrix_Num_X == i + 1 + i || Character.m_iCurrentMatrix_Num_X == i + 2 + i)
@@ -775,7 +776,7 @@ public class BossAI_02 : MonoBehaviour {
 				
 				if(!bWantLethalFlag)
 				{
-					StartCoroutine(NomalAttack(0.8f));
+					StartCoroutine("NomalAttack", 0.8f);
 				}
 			}
 		}
@@ -819,7 +820,7 @@ public class BossAI_02 : MonoBehaviour {
 			// routine restarts it itself.
 			if(!bWantLethalFlag)
 			{
-				StartCoroutine(NomalAttack(0.8f));
+				StartCoroutine("NomalAttack", 0.8f);
 			}
 		}
 	}
@@ -887,6 +888,8 @@ public class BossAI_02 : MonoBehaviour {
 		
 		StartCoroutine(MakeDropObject(DropCount, DropGapTime, LineCount));
 		yield return new WaitForSeconds(5f);
+
+		m_bDropState = false;
 	}
 	
 	
@@ -1027,7 +1030,7 @@ public class BossAI_02 : MonoBehaviour {
 				CoruotineClear();
 				ConditionAttack(_gameBoss.m_iBossCurrentHP_Precent);
 
-				StartCoroutine(NomalAttack(0));
+				StartCoroutine("NomalAttack", 0f);
 			}
 		}
 	}

@@ -254,7 +254,7 @@ public class BossAI_03 : MonoBehaviour {
         // The first lethal attack is timed from Start and fires iDeadlyAt_01_InvokeTime seconds
         // later. Later ones are re-armed with the same delay when each lethal attack ends.
         iBossWholeAttackDelayTime = iDeadlyAt_01_InvokeTime;
-        StartCoroutine(NomalAttack(5.0f));
+        StartCoroutine("NomalAttack", 5.0f);
         LethalAttack_Boss03(iBossWholeAttackDelayTime);
         _gameBoss.lbl_StageIndex.text = Game_Boss.m_szBossName_03;
 
@@ -329,7 +329,7 @@ public class BossAI_03 : MonoBehaviour {
 
             if (!Game_Boss.m_bSummonState && !m_bLethalAttack)
             {
-                StartCoroutine(NomalColumnAttackType());
+                StartCoroutine("NomalColumnAttackType");
             }
         }
     }
@@ -415,7 +415,7 @@ public class BossAI_03 : MonoBehaviour {
             // NOMAL_ATTACK.
             e_Attack_Patten = e_ATTACK_PATTEN.IDLE;
             ConditionAttack(_gameBoss.m_iBossCurrentHP_Precent);
-            StartCoroutine(NomalAttack(0.66f));
+            StartCoroutine("NomalAttack", 0.66f);
         }
     }
 
@@ -587,7 +587,7 @@ public class BossAI_03 : MonoBehaviour {
         {
             StopCoroutine("ConditionAttack_Boss_01");
             StopCoroutine("ConditionAttack_Boss_02");
-            StartCoroutine(ConditionAttack_Boss_02(0.1f));
+            StartCoroutine("ConditionAttack_Boss_02", 0.1f);
         }
     }
 
@@ -638,7 +638,7 @@ public class BossAI_03 : MonoBehaviour {
                     // so the lethal attack can take over.
                     if (!bWantLethalFlag)
                     {
-                        StartCoroutine(NomalAttack(0.8f));
+                        StartCoroutine("NomalAttack", 0.8f);
                     }
                 }
             }
@@ -720,7 +720,7 @@ public class BossAI_03 : MonoBehaviour {
                 ConditionAttack(_gameBoss.m_iBossCurrentHP_Precent);
                 if (!bWantLethalFlag)
                 {
-                    StartCoroutine(NomalAttack(0.8f + finishDelay));
+                    StartCoroutine("NomalAttack", 0.8f + finishDelay);
                 }
             }
         }
@@ -1022,7 +1022,7 @@ public class BossAI_03 : MonoBehaviour {
                     e_Attack_Patten = e_ATTACK_PATTEN.IDLE;
                     CoruotineClear();
                     ConditionAttack(_gameBoss.m_iBossCurrentHP_Precent);
-                    StartCoroutine(NomalAttack(0.5f));
+                    StartCoroutine("NomalAttack", 0.5f);
                 }
             }
         }

@@ -265,7 +265,7 @@ public class BossInfo : MonoBehaviour
 
         // The first normal attack waits 5 s so the appearance sequence, about 3.7 s after its 0.7
         // s start delay, can finish first.
-        StartCoroutine(NomalAttack(5f));
+        StartCoroutine("NomalAttack", 5f);
 
         iBossWholeAttackDelayTime = iDeadlyAt_InvokeTime;
         // The deadly attack checks the state only when its timer fires. IDLE at that point lets it
@@ -367,7 +367,7 @@ public class BossInfo : MonoBehaviour
             // when they finish.
             if (Game_Boss.m_bSummonState == false && !m_bWholeAttack)
             {
-                StartCoroutine(NomalColumnAttackType());
+                StartCoroutine("NomalColumnAttackType");
             }
         }
     }
@@ -433,7 +433,7 @@ public class BossInfo : MonoBehaviour
             ConditionAttack(_gameBoss.m_iBossCurrentHP_Precent);
             // Restarted even if ConditionAttack has just begun an attack. NomalColumnAttackType
             // then rejects the new run because the state is no longer IDLE.
-            StartCoroutine(NomalAttack(0.5f));
+            StartCoroutine("NomalAttack", 0.5f);
         }
 
 
@@ -733,7 +733,7 @@ public class BossInfo : MonoBehaviour
 
                     if (!bWantWholeFlag)
                     {
-                        StartCoroutine(NomalAttack(0.5f));
+                        StartCoroutine("NomalAttack", 0.5f);
                     }
                 }
             }
@@ -769,6 +769,7 @@ public class BossInfo : MonoBehaviour
                 // separated by fDropAt_GapTime.
                 CurrentDropObject.transform.position = Global.m_gCurrentCharacter.transform.position;
                 CurrentDropObject.GetComponent<Boss_DropObject>().NoticeTime = fDropAt_NoticeTime;
+                CurrentDropObject.GetComponent<Boss_DropObject>().Damage = iDropAt_Damage;
 
 
                 yield return new WaitForSeconds(DropGapTime);
@@ -788,7 +789,7 @@ public class BossInfo : MonoBehaviour
 
                 if (!bWantWholeFlag)
                 {
-                    StartCoroutine(NomalAttack(0.5f));
+                    StartCoroutine("NomalAttack", 0.5f);
                 }
             }
         }
@@ -913,7 +914,7 @@ public class BossInfo : MonoBehaviour
                     CoruotineClear();
 
                     ConditionAttack(_gameBoss.m_iBossCurrentHP_Precent);
-                    StartCoroutine(NomalAttack(0));
+                    StartCoroutine("NomalAttack", 0f);
                 }
             }
         }

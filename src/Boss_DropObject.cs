@@ -38,7 +38,7 @@ public class Boss_DropObject : MonoBehaviour
             g_CurrentDropNotice.SetActive(true);
         }
         
-        StartCoroutine(DropFire(1.0f));
+        StartCoroutine(DropFire(NoticeTime));
     }
 
     IEnumerator DropFire(float delay)
@@ -62,6 +62,8 @@ public class Boss_DropObject : MonoBehaviour
         if(CurrentExplosion != null)
         {
             CurrentExplosion.transform.FindChild("Collder").gameObject.SetActive(true);
+            // The explosion hurts the player by the damage the boss gave this drop.
+            CurrentExplosion.GetComponentInChildren<Trap>().Damage = Damage;
         }
 
         // The explosion is placed at this object's position after spawning, not at the drop

@@ -58,7 +58,7 @@ public class CashCharacterAbility : MonoBehaviour
 
         // Threshold is a percentage of starting HP, e.g. 40% of 250 gives 100, so berserk holds at
         // 100 HP or less.
-        BerserkerMode_HP = _startHP * (CASH_ABILITY_BERSERKERMODE_HP * 0.01f);
+        BerserkerMode_HP = _startHP * CASH_ABILITY_BERSERKERMODE_HP / 100f;
 
         // The float threshold is truncated, so 99.6 allows 99 HP, not 100.
         if (_currentHP <= (int)BerserkerMode_HP &&

@@ -974,7 +974,7 @@ public class Character : MonoBehaviour
 
 	/// <summary>
 	/// This sets UNBEATABLE for about 1.65 s: 0.15 s of red, then five red/default blinks of 0.3 s
-	/// each. It then re-enables the collider and returns to PLAY.
+	/// each. It then re-enables the collider and returns to PLAY, unless the player died meanwhile.
 	/// </summary>
 	private IEnumerator PlayerUnbeatable()
 	{
@@ -1009,9 +1009,12 @@ public class Character : MonoBehaviour
 			yield return new WaitForSeconds(DelayTime);
 		}
 		
-		collider.enabled = true;
-		
-		CharacterState = CharState.PLAY;
+		if(CharacterState != CharState.DIE)
+		{
+			collider.enabled = true;
+			
+			CharacterState = CharState.PLAY;
+		}
 	}
 
 	#endregion

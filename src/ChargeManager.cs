@@ -360,13 +360,13 @@ public class ChargeManager : MonoBehaviour
                 Wizard02_Charge_Collider[k].SetActive(true);
             }
             // Waves start at l=1 because the first four effects were lit above: wave 2 lights
-            // 7-11, wave 3 lights 12-15; effects 4-6 are never enabled by this method.
+            // 4-11, wave 3 lights 12-15.
             for (int l = 1; l < _chargingStep; l++)
             {
                 if (l == 1)
                 {
                     _stepValue2 = 4;
-                    _minValue = 7;
+                    _minValue = 4;
                 }
                 else if (l == 2)
                 {

@@ -85,6 +85,7 @@ public class ColumnManager : MonoBehaviour
             currentColumnCount = 6;
         }
         Sound_Effect.Instance.SOUNDPLAY_EFFECT("MonsterAttack2", 0.05f);
+        ColumnMissile.bHitFlag = false;
         for (int i = 0; i < currentColumnCount; i++)
         {
             g_ColumnObject[i].SetActive(true);

@@ -7,8 +7,8 @@ using UnityEngine;
 public class ColumnMissile : MonoBehaviour
 {
     /// <summary>
-    /// Static, so one hit across all columns blocks the rest; Awake of every new column clears it
-    /// for the next attack.
+    /// Static, so one hit across all columns blocks the rest; the column owner clears it when its
+    /// attack starts to raise the columns.
     /// </summary>
     public static bool bHitFlag;
 
@@ -38,7 +38,6 @@ public class ColumnMissile : MonoBehaviour
         {
             _wholeAttack = ((Component)((Component)_transform.parent).transform.parent).gameObject.GetComponent<WholeAttack>();
         }
-        bHitFlag = false;
     }
 
     private void Start()

@@ -68,9 +68,11 @@ public class Enemy : MonoBehaviour {
 	}
 
 	public void EnemyHit(int P_Damage){
+		// A dead enemy (HP clamped to 0) takes no more hits while its die coroutine is pending, so
+		// its kill counts once.
+		if(EnemyHp <= 0)
+			return;
 		EnemyHp -= P_Damage;
-		// HP is clamped to 0, but nothing stops a later hit from counting another kill while the
-		// die coroutine is still pending.
 		if(EnemyHp <= 0){
 				EnemyHp  = 0;
 				Game.EnemyKillCountInCrease();

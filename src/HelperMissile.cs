@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Homes on the target that was current at spawn and disables itself once that target changes or is
+/// Homes on the target that was current at spawn and destroys itself once that target changes or is
 /// gone.
 /// </summary>
 public class HelperMissile : MonoBehaviour {
@@ -26,10 +26,9 @@ public class HelperMissile : MonoBehaviour {
 	}
 	public void MoveMissile(GameObject Target)
 	{
-		// The missile is deactivated, not destroyed, so its GameObject stays in the scene.
 		if(Target == null || StartTarget != Target)
 		{
-			gameObject.SetActive(false);
+			Destroy(gameObject);
 			return;
 		}
 		_transform.LookAt(Target.transform.position);	
@@ -68,7 +67,7 @@ public class HelperMissile : MonoBehaviour {
 			// Turns the hit effect toward the helper, so a Helper must have woken first or
 			// m_gHelper is null.
 			CurrentEffect.transform.LookAt(Helper.m_gHelper.transform);	
-			gameObject.SetActive(false);						
+			Destroy(gameObject);						
 		}	
 	}
 }

@@ -174,12 +174,17 @@ public class LevelDesign : MonoBehaviour
 		}
 
 		// After all groups of the level are played, both the step and the used index list reset,
-		// so a new full cycle can be drawn.
+		// so a new full cycle can be drawn. That is when GetStageStep starts StageLevelUp, so the
+		// group is drawn from the next level's groups, which the next wave reads.
 		if(Global.GroupStep >= _stageSetting.GroupSize[ViewStageLevelMax-1])
 		{
 			Global.GroupStep = 0;
 			//Group 배열 사이즈가 초과됬을시 중복 랜덤값 초기화 셋팅		
 			RandValue.Clear();
+			if(ViewStageLevelMax < 5)
+			{
+				ViewStageLevelMax += 1;
+			}
 		}
 
 		//랜덤 변수 셋팅으로 확률 판단

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class StageSetting : MonoBehaviour
 {
-	// Every level has three groups, so a group index drawn for one level is valid in the next.
+	// Every level has three groups.
 	public int[] GroupSize = new int[5]{3,3,3,3,3};
 
 	public StageGroup[] _group01 = MakeGroups(3, 4.0f, 1.0f, new int[5]{2,2,3,2,3});

@@ -47,6 +47,7 @@ public class WholeAttack : MonoBehaviour
 	{
 		yield return new WaitForSeconds(fColumnDelayAttack);
 
+		ColumnMissile.bHitFlag = false;
 		for(int i = 0; i < g_ColumnObject.Length; i++)
 		{
 			g_ColumnObject[i].SetActive(true);

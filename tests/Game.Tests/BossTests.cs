@@ -222,6 +222,16 @@ public class BossTests
 		Assert.Equal(500, PlayerHp());
 		s.Do("wait 1.5");
 		Assert.Equal(460, PlayerHp());
+
+		// An attack hits once: the shield takes it, and stepping on along the line into a risen column takes nothing.
+		s.Do("wait 1");
+		ItemManager.m_bItemUsedState[(int)ItemManager.ITEM_LIST.SHILED] = true;
+		boss.NomalColumnAttack(3, -0.5f, boss.FireMissile_Column, 1, 0.5f, 40);
+		s.Do("wait 0.9");
+		Assert.False(ItemManager.m_bItemUsedState[(int)ItemManager.ITEM_LIST.SHILED]);
+		Global.m_gCurrentCharacter.transform.position += new Vector3(0f, 0f, -0.5f);
+		s.Do("frames 2");
+		Assert.Equal(460, PlayerHp());
 	}
 
 	[Theory]
@@ -282,7 +292,9 @@ public class BossTests
 		s.Do("wait 0.4");
 		Assert.Equal(425, PlayerHp());
 		s.Do("wait 1");
-		OnPlayer(prefab.g_DropObject);
+		Boss_DropObject drop = OnPlayer(prefab.g_DropObject).GetComponent<Boss_DropObject>();
+		drop.NoticeTime = prefab.fDropAt_NoticeTime;
+		drop.Damage = prefab.iDropAt_Damage;
 		s.Do("wait 1.5");
 		Assert.Equal(400, PlayerHp());
 	}
@@ -313,6 +325,26 @@ public class BossTests
 		OnPlayer(prefab.g_DropObject).GetComponent<BossMagic>().fNoticeTime = 0.5f;
 		s.Do("wait 0.7");
 		Assert.Equal(200, PlayerHp());
+	}
+
+	[Fact]
+	public void ThirdBossDyingDuringItsDropPatternDropsNoMore()
+	{
+		Session s = new Session();
+		s.ToLobby();
+		Clear(s, 99);
+		Clear(s, 98);
+		Enter(s, 3);
+		s.Do("wait 2");
+		BossAI_03 boss = Object.FindObjectOfType<BossAI_03>();
+		// The lowest HP threshold starts the drop pattern: a pair of magic drops a round.
+		boss.ConditionAttack(0);
+		s.Do("wait 2");
+		List<GameObject> dropped = Clones("Boss_03_Magic");
+		Assert.Equal(2, dropped.Count);
+		boss.BossHit(100000);
+		s.Do("wait 3");
+		Assert.Equal(dropped, Clones("Boss_03_Magic"));
 	}
 
 	[Fact]

@@ -87,6 +87,9 @@ public class GameTests
 		Assert.Contains("gold: 6800", shown);
 		Assert.False(string.IsNullOrEmpty(UserInfo.Instance.m_packet_GameStart.gamekey));
 		Assert.True(GameObject.Find("GameManager/Helper_Wizard") != null);
+		// The helpers' missiles go once they hit or lose their target.
+		s.Do("wait 8");
+		Assert.DoesNotContain(EngineHost.SceneObjects(), delegate (GameObject o) { return o.name.EndsWith("_Missile(Clone)") && !o.activeSelf; });
 
 		// Back in the lobby the server's gold shows; all seven items (7,920) now cost more than that.
 		shown = s.Do("button 22", "button 24", "wait 2", "show");
@@ -103,6 +106,10 @@ public class GameTests
 	public void WavesSpawnWithWarningsAndTheStageLevelRises()
 	{
 		Session s = StartRun(11);
+		// Level 2 has a single group, which its waves then draw.
+		StageSetting table = GameObject.Find("GameManager").GetComponent<LevelDesign>()._stageSetting;
+		table.GroupSize[1] = 1;
+		table._group02 = StageSetting.MakeGroups(1, 3.5f, 1.1f, new int[5] { 3, 3, 3, 3, 4 });
 		Assert.True(Until(s, delegate { return Active("Danger_") != null; }, 5f));
 		Assert.True(Until(s, delegate { return Active("Enemy_") != null; }, 2f));
 		string seen = "";
@@ -116,6 +123,9 @@ public class GameTests
 		Assert.Contains("ScoreText(Clone)/Label: ClearBonus x 1000", seen);
 		Assert.Contains("Label_StageLevel: Stage : 2", seen);
 		Assert.True(GameObject.Find("Map_02") != null);
+		Assert.DoesNotContain("error:", s.Do("wait 8"));
+		Assert.Equal(0, Global.GroupIndex);
+		Assert.Equal(2, Global.StageStep);
 	}
 
 	[Fact]
@@ -155,6 +165,13 @@ public class GameTests
 		// One charge hit at the step-2 multiplier; missiles flying past to their targets may add whole hits.
 		int charged = (int)(damage * ChargeManager.CHARGING_SECONDSTEP_DAMAGE), lost = 100000 - dummy.EnemyHp;
 		Assert.True(lost >= charged && (lost - charged) % damage == 0, "lost " + lost);
+
+		// Two hits in one frame on an enemy's last HP count one kill.
+		int kills = Global.EnemyKillCount;
+		dummy.EnemyHp = 1;
+		dummy.EnemyHit(damage);
+		dummy.EnemyHit(damage);
+		Assert.Equal(kills + 1, Global.EnemyKillCount);
 	}
 
 	[Fact]
@@ -182,7 +199,14 @@ public class GameTests
 		Assert.Equal(hp + "/500", Text("Progress Bar_Heart01/Label_Hp"));
 		Assert.Equal(hp / 500f, GameObject.Find("Progress Bar_Heart01").GetComponent<UISlider>().value, 2);
 
+		// The sheep form (3 s) ends inside the blink after a hit; a fatal hit then keeps the hero down.
+		Until(s, delegate { return Hero().CharacterState == Character.CharState.PLAY; }, 4f);
+		Hero().CharacterDummyChange();
+		s.Do("wait 2.5");
+		Hero().PlayerHit(10);
+		s.Do("wait 0.6");
 		Die(s);
+		Assert.Equal(Character.CharState.DIE, Hero().CharacterState);
 		string shown = s.Do("show");
 		Assert.Contains("Panel_Continue/Label_Continue: Continue?", shown);
 		Assert.Contains("Progress Bar_Heart01/Label_Hp: 0/500", shown);
