@@ -75,7 +75,7 @@ public class GameTests
 		s.ToLobby();
 		s.Do("click ItemList/btn_item_6", "click ItemList/btn_item_7");
 		// With the server out of reach the items are not bought: the gold stays and the lobby too.
-		string shown = s.Through(Session.Refusing(), "button 11", "wait 2", "show");
+		string shown = s.Through(Session.Unused(), "button 11", "wait 2", "show");
 		Assert.Contains("RequestWebException", shown);
 		Assert.Contains("gold: 10000", shown);
 		Assert.Contains("scene: Main", shown);

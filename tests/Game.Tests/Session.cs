@@ -24,11 +24,7 @@ public sealed class Session
 	{
 		if (server == null)
 		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			string url = "http://127.0.0.1:" + port + "/";
+			string url = Unused();
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
 			server = new GameServer(url);
 			server.Start();
@@ -60,8 +56,8 @@ public sealed class Session
 		finally { Environment.SetEnvironmentVariable("GAME_SERVER_URL", server); }
 	}
 
-	/// <summary>An address where nothing listens: each request is refused.</summary>
-	public static string Refusing()
+	/// <summary>An address of this machine where nothing listens: a request there is refused.</summary>
+	public static string Unused()
 	{
 		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
 		l.Start();
