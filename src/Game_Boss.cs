@@ -318,6 +318,7 @@ public class Game_Boss : MonoBehaviour
 	{
 		// Boss BGM.....
 		BGM_Sound.Instance.SOUNDPLAY_BGM_STOP();
+		CancelInvoke("MakeItem");
 		
 		
 		// 체력이 다 달면 게임 종료..
@@ -874,7 +875,12 @@ public class Game_Boss : MonoBehaviour
 	{
 		_RandValue		    = UnityEngine.Random.Range(0, 48);
 		
-		if(TileCount == 4)
+		if(TileCount == 1)
+		{
+			GameObject CurrentTrap 									= Instantiate(g_DropObject[TileCount])  as GameObject;
+			CurrentTrap.transform.localPosition 	= g_TileObject[_RandValue].transform.localPosition;
+			
+		}else if(TileCount == 4)
 		{
 			
 			for(int i=0; i<FourTrapNotValue.Length; i++)

@@ -169,6 +169,10 @@ public class BossTests
 		Assert.Contains("Panel_popup/Label_GetDamage: 600", shown);
 		Assert.Contains("Panel_popup/Label_ClearBonus: 0", shown);
 		Assert.Contains("Panel_popup/Label_Score: 0", shown);
+		// Item boxes (three every 30 s) stop with the game over.
+		int boxes = Clones("RandomItem").Count;
+		s.Do("wait 31");
+		Assert.Equal(boxes, Clones("RandomItem").Count);
 		Assert.Equal(0, UserInfo.Instance.m_packet_GameResult.input_winflag);
 		Assert.Equal("yes", UserInfo.Instance.m_packet_GameResult.success);
 		WebLink_Game.Instance.ChkBossStep();
