@@ -7,6 +7,6 @@ public class RandDestroy : MonoBehaviour {
 	void Start () {
 		// Lifetime is a random number of seconds between fDestroyRandTime and fDestroyRandTime +
 		// 25. For 5, that is 5 to 30 seconds.
-		Destroy (this.gameObject, Random.Range (fDestroyRandTime, fDestroyRandTime+25f));
+		Destroy (gameObject, Random.Range (fDestroyRandTime, fDestroyRandTime+25f));
 	}
 }
