@@ -28,12 +28,12 @@ public class InGameItem : MonoBehaviour {
 	/// </summary>
 	public void DropItem(){
 		
-		int m_iRandom = Random.Range(1,201);
-		int m_iCalcProbablity;
+		int iRandom = Random.Range(1,201);
+		int iCalcProbablity;
 		GameObject g_item = null;
-		m_iCalcProbablity = IN_GAME_ITEM_DAMAGE_DROP_PROBABLITY;
+		iCalcProbablity = IN_GAME_ITEM_DAMAGE_DROP_PROBABLITY;
 
-		if(m_iRandom <= m_iCalcProbablity){
+		if(iRandom <= iCalcProbablity){
 
 			ItemType = ItemKind.DAMAGE_UP.ToString();
 			Sound_Effect_Second.Instance.SOUNDPLAY_EFFECT("ItemDrop");
@@ -43,14 +43,14 @@ public class InGameItem : MonoBehaviour {
 			// been instantiated.
 			g_item.transform.localPosition = NearTile().transform.localPosition;
 		} 
-		else if(m_iRandom > m_iCalcProbablity  && m_iRandom <= m_iCalcProbablity+IN_GAME_ITEM_HP_DROP_PROBABLITY){
+		else if(iRandom > iCalcProbablity  && iRandom <= iCalcProbablity+IN_GAME_ITEM_HP_DROP_PROBABLITY){
 			ItemType = ItemKind.HP_UP.ToString();
 			Sound_Effect_Second.Instance.SOUNDPLAY_EFFECT("ItemDrop");
 			g_item = (GameObject)Instantiate(g_ItemHp_Up);
 			
 			g_item.transform.localPosition = NearTile().transform.localPosition;
 		}
-		else if(m_iRandom > m_iCalcProbablity+IN_GAME_ITEM_HP_DROP_PROBABLITY  && m_iRandom <= m_iCalcProbablity+IN_GAME_ITEM_HP_DROP_PROBABLITY+IN_GAME_GOLD_DROP_PROBABLITY){
+		else if(iRandom > iCalcProbablity+IN_GAME_ITEM_HP_DROP_PROBABLITY  && iRandom <= iCalcProbablity+IN_GAME_ITEM_HP_DROP_PROBABLITY+IN_GAME_GOLD_DROP_PROBABLITY){
 			// Gold never drops in boss mode; the roll is used up and no other item is given
 			// instead.
 			if(GameInfo_Cs.Instance.e_gameType == GameInfo_Cs.E_GameType.BOSS_MODE){
@@ -77,44 +77,44 @@ public class InGameItem : MonoBehaviour {
 		if(GameInfo_Cs.Instance.e_gameType == GameInfo_Cs.E_GameType.NOMAL_MODE){
 			// GameObject.Find returns null when there is no GameManager, so GetComponent throws
 			// before the null check can run.
-			Game m_gNGame = GameObject.Find("GameManager").GetComponent<Game>();
+			Game game = GameObject.Find("GameManager").GetComponent<Game>();
 			GameObject sNear = null;
 			// Despite the name, this holds the plain distance, not its square.
 			float fTemp = 0, nearestDistanceSqr = 0;
-			if (m_gNGame == null) {
+			if (game == null) {
 				return null;
 			}
-			for (int i = 0; i < m_gNGame.TileCount; i++) {
+			for (int i = 0; i < game.TileCount; i++) {
 				fTemp = Vector3.Distance (transform.localPosition,
-			                         m_gNGame.g_TileObject [i].transform.localPosition);
+			                         game.g_TileObject [i].transform.localPosition);
 				if (i == 0) {
 					nearestDistanceSqr = fTemp;
-					sNear = m_gNGame.g_TileObject [i];
+					sNear = game.g_TileObject [i];
 				} else {
 					if (nearestDistanceSqr > fTemp) {
 						nearestDistanceSqr = fTemp;
-						sNear = m_gNGame.g_TileObject [i];
+						sNear = game.g_TileObject [i];
 					}
 				}
 			}
 			return sNear;
 		}else if(GameInfo_Cs.Instance.e_gameType == GameInfo_Cs.E_GameType.BOSS_MODE){
-			Game_Boss m_gBoss = GameObject.Find("GameManager_Boss").GetComponent<Game_Boss>();
+			Game_Boss gameBoss = GameObject.Find("GameManager_Boss").GetComponent<Game_Boss>();
 			GameObject sNear = null;
 			float fTemp = 0, nearestDistanceSqr = 0;
-			if (m_gBoss == null) {
+			if (gameBoss == null) {
 				return null;
 			}
-			for (int i = 0; i < m_gBoss.TileCount; i++) {
+			for (int i = 0; i < gameBoss.TileCount; i++) {
 				fTemp = Vector3.Distance (transform.localPosition,
-				                          m_gBoss.g_TileObject [i].transform.localPosition);
+				                          gameBoss.g_TileObject [i].transform.localPosition);
 				if (i == 0) {
 					nearestDistanceSqr = fTemp;
-					sNear = m_gBoss.g_TileObject [i];
+					sNear = gameBoss.g_TileObject [i];
 				} else {
 					if (nearestDistanceSqr > fTemp) {
 						nearestDistanceSqr = fTemp;
-						sNear = m_gBoss.g_TileObject [i];
+						sNear = gameBoss.g_TileObject [i];
 					}
 				}
 			}
