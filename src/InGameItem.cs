@@ -79,8 +79,7 @@ public class InGameItem : MonoBehaviour {
 			// before the null check can run.
 			Game game = GameObject.Find("GameManager").GetComponent<Game>();
 			GameObject sNear = null;
-			// Despite the name, this holds the plain distance, not its square.
-			float fTemp = 0, nearestDistanceSqr = 0;
+			float fTemp = 0, nearestDistance = 0;
 			if (game == null) {
 				return null;
 			}
@@ -88,11 +87,11 @@ public class InGameItem : MonoBehaviour {
 				fTemp = Vector3.Distance (transform.localPosition,
 			                         game.g_TileObject [i].transform.localPosition);
 				if (i == 0) {
-					nearestDistanceSqr = fTemp;
+					nearestDistance = fTemp;
 					sNear = game.g_TileObject [i];
 				} else {
-					if (nearestDistanceSqr > fTemp) {
-						nearestDistanceSqr = fTemp;
+					if (nearestDistance > fTemp) {
+						nearestDistance = fTemp;
 						sNear = game.g_TileObject [i];
 					}
 				}
@@ -101,7 +100,7 @@ public class InGameItem : MonoBehaviour {
 		}else if(GameInfo_Cs.Instance.e_gameType == GameInfo_Cs.E_GameType.BOSS_MODE){
 			Game_Boss gameBoss = GameObject.Find("GameManager_Boss").GetComponent<Game_Boss>();
 			GameObject sNear = null;
-			float fTemp = 0, nearestDistanceSqr = 0;
+			float fTemp = 0, nearestDistance = 0;
 			if (gameBoss == null) {
 				return null;
 			}
@@ -109,11 +108,11 @@ public class InGameItem : MonoBehaviour {
 				fTemp = Vector3.Distance (transform.localPosition,
 				                          gameBoss.g_TileObject [i].transform.localPosition);
 				if (i == 0) {
-					nearestDistanceSqr = fTemp;
+					nearestDistance = fTemp;
 					sNear = gameBoss.g_TileObject [i];
 				} else {
-					if (nearestDistanceSqr > fTemp) {
-						nearestDistanceSqr = fTemp;
+					if (nearestDistance > fTemp) {
+						nearestDistance = fTemp;
 						sNear = gameBoss.g_TileObject [i];
 					}
 				}
