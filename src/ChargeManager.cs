@@ -101,31 +101,31 @@ public class ChargeManager : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        if (ChargeType == 1)
+        if (ChargeType == (int)ChargeKind.Knight01)
         {
             StartCoroutine(Knight01_ChargeAttack(Character.CurrentChargeStep));
         }
-        else if (ChargeType == 2)
+        else if (ChargeType == (int)ChargeKind.Archer01)
         {
             StartCoroutine(Archer01_ChargeAttack(Character.CurrentChargeStep));
         }
-        else if (ChargeType == 3)
+        else if (ChargeType == (int)ChargeKind.Wizard01)
         {
             StartCoroutine(Wizard01_ChargeAttack(Character.CurrentChargeStep));
         }
-        else if (ChargeType == 4)
+        else if (ChargeType == (int)ChargeKind.Knight02)
         {
             StartCoroutine(Knight02_ChargeAttack(Character.CurrentChargeStep));
         }
-        else if (ChargeType == 5)
+        else if (ChargeType == (int)ChargeKind.Archer02)
         {
             StartCoroutine(Archer02_ChargeAttack(Character.CurrentChargeStep));
         }
-        else if (ChargeType == 6)
+        else if (ChargeType == (int)ChargeKind.Wizard02)
         {
             StartCoroutine(Wizard02_ChargeAttack(Character.CurrentChargeStep));
         }
-        else if (ChargeType == 7)
+        else if (ChargeType == (int)ChargeKind.Knight03)
         {
             StartCoroutine(Knight03_ChargeAttack(Character.CurrentChargeStep));
         }
