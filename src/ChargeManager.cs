@@ -50,33 +50,33 @@ public class ChargeManager : MonoBehaviour
     /// Each collider/effect array must hold at least as many assigned objects as its kind's
     /// ChargingMaxCount, since the loops index up to that count.
     /// </summary>
-    public GameObject[] Knight01_Charge_Collider = new GameObject[7];
+    public GameObject[] Knight01_Charge_Collider = new GameObject[Knight01_ChargingMaxCount];
 
-    public GameObject[] Knight01_Charge_Effect = new GameObject[7];
+    public GameObject[] Knight01_Charge_Effect = new GameObject[Knight01_ChargingMaxCount];
 
-    public GameObject[] Archer01_Charge_Collider = new GameObject[12];
+    public GameObject[] Archer01_Charge_Collider = new GameObject[Archer01_ChargingMaxCount];
 
-    public GameObject[] Archer01_Charge_Effect = new GameObject[12];
+    public GameObject[] Archer01_Charge_Effect = new GameObject[Archer01_ChargingMaxCount];
 
-    public GameObject[] Wizard01_Charge_Collider = new GameObject[8];
+    public GameObject[] Wizard01_Charge_Collider = new GameObject[Wizard01_ChargingMaxCount];
 
-    public GameObject[] Wizard01_Charge_Effect = new GameObject[8];
+    public GameObject[] Wizard01_Charge_Effect = new GameObject[Wizard01_ChargingMaxCount];
 
-    public GameObject[] Knight02_Charge_Collider = new GameObject[15];
+    public GameObject[] Knight02_Charge_Collider = new GameObject[Knight02_ChargingMaxCount];
 
-    public GameObject[] Knight02_Charge_Effect = new GameObject[15];
+    public GameObject[] Knight02_Charge_Effect = new GameObject[Knight02_ChargingMaxCount];
 
-    public GameObject[] Archer02_Charge_Collider = new GameObject[20];
+    public GameObject[] Archer02_Charge_Collider = new GameObject[Archer02_ChargingMaxCount];
 
-    public GameObject[] Archer02_Charge_Effect = new GameObject[20];
+    public GameObject[] Archer02_Charge_Effect = new GameObject[Archer02_ChargingMaxCount];
 
-    public GameObject[] Wizard02_Charge_Collider = new GameObject[16];
+    public GameObject[] Wizard02_Charge_Collider = new GameObject[Wizard02_ChargingMaxCount];
 
-    public GameObject[] Wizard02_Charge_Effect = new GameObject[16];
+    public GameObject[] Wizard02_Charge_Effect = new GameObject[Wizard02_ChargingMaxCount];
 
-    public GameObject[] Knight03_Charge_Collider = new GameObject[19];
+    public GameObject[] Knight03_Charge_Collider = new GameObject[Knight03_ChargingMaxCount];
 
-    public GameObject[] Knight03_Charge_Effect = new GameObject[19];
+    public GameObject[] Knight03_Charge_Effect = new GameObject[Knight03_ChargingMaxCount];
 
     /// <summary>
     /// Delay between waves of effects; every kind uses 0.12 seconds.
@@ -151,7 +151,7 @@ public class ChargeManager : MonoBehaviour
         {
             _stepValue = 0;
         }
-        for (int i = 0; i < 7 - _stepValue; i++)
+        for (int i = 0; i < Knight01_ChargingMaxCount - _stepValue; i++)
         {
             Knight01_Charge_Collider[i].SetActive(true);
         }
@@ -177,7 +177,7 @@ public class ChargeManager : MonoBehaviour
                 _stepValue = 0;
                 _minValue = 3;
             }
-            for (int j = _minValue; j < 7 - _stepValue; j++)
+            for (int j = _minValue; j < Knight01_ChargingMaxCount - _stepValue; j++)
             {
                 Knight01_Charge_Effect[j].SetActive(true);
             }
@@ -207,7 +207,7 @@ public class ChargeManager : MonoBehaviour
         {
             _stepValue = 0;
         }
-        for (int i = 0; i < 12 - _stepValue; i++)
+        for (int i = 0; i < Archer01_ChargingMaxCount - _stepValue; i++)
         {
             Archer01_Charge_Collider[i].SetActive(true);
             // Effect i starts 0.05*i seconds late, so the volley fans out; for 12 slots the last
@@ -239,12 +239,12 @@ public class ChargeManager : MonoBehaviour
         // after one gap, effects 0-7.
         if (_chargingStep == 3)
         {
-            for (int k = 3; k < 8 - _stepValue2; k++)
+            for (int k = 3; k < Wizard01_ChargingMaxCount - _stepValue2; k++)
             {
                 Wizard01_Charge_Collider[k].SetActive(true);
             }
             yield return new WaitForSeconds(Wizard01_Charge_GapTime);
-            for (int l = _minValue; l < 8 - _stepValue2; l++)
+            for (int l = _minValue; l < Wizard01_ChargingMaxCount - _stepValue2; l++)
             {
                 Wizard01_Charge_Effect[l].SetActive(true);
             }
@@ -270,7 +270,7 @@ public class ChargeManager : MonoBehaviour
         {
             _stepValue = 0;
         }
-        for (int i = 0; i < 15 - _stepValue; i++)
+        for (int i = 0; i < Knight02_ChargingMaxCount - _stepValue; i++)
         {
             Knight02_Charge_Collider[i].SetActive(true);
         }
@@ -295,7 +295,7 @@ public class ChargeManager : MonoBehaviour
                 _stepValue = 0;
                 _minValue = 9;
             }
-            for (int j = _minValue; j < 15 - _stepValue; j++)
+            for (int j = _minValue; j < Knight02_ChargingMaxCount - _stepValue; j++)
             {
                 Knight02_Charge_Effect[j].SetActive(true);
             }
@@ -321,7 +321,7 @@ public class ChargeManager : MonoBehaviour
         {
             _stepValue = 0;
         }
-        for (int i = 0; i < 20 - _stepValue; i++)
+        for (int i = 0; i < Archer02_ChargingMaxCount - _stepValue; i++)
         {
             Archer02_Charge_Collider[i].SetActive(true);
             // Effect i starts 0.04*i seconds late; for 20 slots the last starts 0.76 seconds in.
@@ -355,7 +355,7 @@ public class ChargeManager : MonoBehaviour
             {
                 _stepValue2 = 0;
             }
-            for (int k = 0; k < 16 - _stepValue2; k++)
+            for (int k = 0; k < Wizard02_ChargingMaxCount - _stepValue2; k++)
             {
                 Wizard02_Charge_Collider[k].SetActive(true);
             }
@@ -373,7 +373,7 @@ public class ChargeManager : MonoBehaviour
                     _stepValue2 = 0;
                     _minValue = 12;
                 }
-                for (int m = _minValue; m < 16 - _stepValue2; m++)
+                for (int m = _minValue; m < Wizard02_ChargingMaxCount - _stepValue2; m++)
                 {
                     Wizard02_Charge_Effect[m].SetActive(true);
                 }
@@ -401,7 +401,7 @@ public class ChargeManager : MonoBehaviour
         {
             _stepValue = 0;
         }
-        for (int i = 0; i < 19 - _stepValue; i++)
+        for (int i = 0; i < Knight03_ChargingMaxCount - _stepValue; i++)
         {
             Knight03_Charge_Collider[i].SetActive(true);
         }
@@ -426,7 +426,7 @@ public class ChargeManager : MonoBehaviour
                 _stepValue = 0;
                 _minValue = 13;
             }
-            for (int j = _minValue; j < 19 - _stepValue; j++)
+            for (int j = _minValue; j < Knight03_ChargingMaxCount - _stepValue; j++)
             {
                 Knight03_Charge_Effect[j].SetActive(true);
             }
