@@ -223,7 +223,7 @@ public class ChargeManager : MonoBehaviour
     /// </summary>
     public IEnumerator Wizard01_ChargeAttack(int _chargingStep)
     {
-        int _stepValue2 = 0;
+        int _stepValue = 0;
         int _minValue = 0;
         if (_chargingStep == 1 || _chargingStep == 2 || _chargingStep == 3)
         {
@@ -235,16 +235,16 @@ public class ChargeManager : MonoBehaviour
                 Wizard01_Charge_Effect[i].transform.localEulerAngles = new Vector3(0f, i * 90, 0f);
             }
         }
-        // _stepValue2 and _minValue stay 0 here, so step 3 enables colliders 3-7 at once and,
+        // _stepValue and _minValue stay 0 here, so step 3 enables colliders 3-7 at once and,
         // after one gap, effects 0-7.
         if (_chargingStep == 3)
         {
-            for (int k = 3; k < Wizard01_ChargingMaxCount - _stepValue2; k++)
+            for (int k = 3; k < Wizard01_ChargingMaxCount - _stepValue; k++)
             {
                 Wizard01_Charge_Collider[k].SetActive(true);
             }
             yield return new WaitForSeconds(Wizard01_Charge_GapTime);
-            for (int l = _minValue; l < Wizard01_ChargingMaxCount - _stepValue2; l++)
+            for (int l = _minValue; l < Wizard01_ChargingMaxCount - _stepValue; l++)
             {
                 Wizard01_Charge_Effect[l].SetActive(true);
             }
@@ -332,7 +332,7 @@ public class ChargeManager : MonoBehaviour
 
     public IEnumerator Wizard02_ChargeAttack(int _chargingStep)
     {
-        int _stepValue2 = 0;
+        int _stepValue = 0;
         int _minValue = 0;
         if (_chargingStep == 1 || _chargingStep == 2 || _chargingStep == 3)
         {
@@ -349,13 +349,13 @@ public class ChargeManager : MonoBehaviour
         {
             if (_chargingStep == 2)
             {
-                _stepValue2 = 4;
+                _stepValue = 4;
             }
             else if (_chargingStep == 3)
             {
-                _stepValue2 = 0;
+                _stepValue = 0;
             }
-            for (int k = 0; k < Wizard02_ChargingMaxCount - _stepValue2; k++)
+            for (int k = 0; k < Wizard02_ChargingMaxCount - _stepValue; k++)
             {
                 Wizard02_Charge_Collider[k].SetActive(true);
             }
@@ -365,15 +365,15 @@ public class ChargeManager : MonoBehaviour
             {
                 if (l == 1)
                 {
-                    _stepValue2 = 4;
+                    _stepValue = 4;
                     _minValue = 4;
                 }
                 else if (l == 2)
                 {
-                    _stepValue2 = 0;
+                    _stepValue = 0;
                     _minValue = 12;
                 }
-                for (int m = _minValue; m < Wizard02_ChargingMaxCount - _stepValue2; m++)
+                for (int m = _minValue; m < Wizard02_ChargingMaxCount - _stepValue; m++)
                 {
                     Wizard02_Charge_Effect[m].SetActive(true);
                 }
