@@ -212,7 +212,7 @@ public class ChargeManager : MonoBehaviour
             Archer01_Charge_Collider[i].SetActive(true);
             // Effect i starts 0.05*i seconds late, so the volley fans out; for 12 slots the last
             // starts 0.55 seconds in.
-            iTween.MoveTo(Archer01_Charge_Effect[i], iTween.Hash("z", 0, "easeType", "easeOutExpo", "loopType", "once", "time", 0.162, "delay", 0.05 * i, "Islocal", true, "oncomplete", string.Empty, "oncompletetarget", base.gameObject));
+            iTween.MoveTo(Archer01_Charge_Effect[i], iTween.Hash("z", 0, "easeType", "easeOutExpo", "loopType", "once", "time", 0.162, "delay", 0.05 * i, "Islocal", true, "oncomplete", string.Empty, "oncompletetarget", gameObject));
         }
         yield return new WaitForSeconds(0f);
     }
@@ -325,7 +325,7 @@ public class ChargeManager : MonoBehaviour
         {
             Archer02_Charge_Collider[i].SetActive(true);
             // Effect i starts 0.04*i seconds late; for 20 slots the last starts 0.76 seconds in.
-            iTween.MoveTo(Archer02_Charge_Effect[i], iTween.Hash("z", 0, "easeType", "easeOutExpo", "loopType", "once", "time", 0.143, "delay", 0.04 * i, "Islocal", true, "oncomplete", string.Empty, "oncompletetarget", base.gameObject));
+            iTween.MoveTo(Archer02_Charge_Effect[i], iTween.Hash("z", 0, "easeType", "easeOutExpo", "loopType", "once", "time", 0.143, "delay", 0.04 * i, "Islocal", true, "oncomplete", string.Empty, "oncompletetarget", gameObject));
         }
         yield return new WaitForSeconds(0f);
     }
