@@ -700,23 +700,23 @@ public class Character : MonoBehaviour
 		
 		Sound_Effect_Second.Instance.SOUNDPLAY_EFFECT("PlayerReaction");
 		
-		int CurrentDefenceCount = 0;
+		int CurrentDefencePercent = 0;
 		if(m_bDummyChangeState == true)
 		{
-			CurrentDefenceCount = 0;
+			CurrentDefencePercent = 0;
 		}
 		else
 		{
-			CurrentDefenceCount = _cashCharAbility.CASH_Defence(g_EffShield, g_BlockImage, transform);
+			CurrentDefencePercent = _cashCharAbility.CASH_Defence(g_EffShield, g_BlockImage, transform);
 		}
 		
 		
 		int ReduceDamage = 0;
-		if(CurrentDefenceCount > 0)
+		if(CurrentDefencePercent > 0)
 		{
-			// CurrentDefenceCount is a percent reduction, truncated to int. Example: 15 damage
+			// CurrentDefencePercent is a percent reduction, truncated to int. Example: 15 damage
 			// with 10 gives 15 - (int)1.5 = 14; 100 damage with 20 gives 80.
-			ReduceDamage = _enemyDamage - (int)(_enemyDamage * (CurrentDefenceCount * 0.01f));
+			ReduceDamage = _enemyDamage - (int)(_enemyDamage * (CurrentDefencePercent * 0.01f));
 		}
 		else
 		{
