@@ -826,9 +826,9 @@ public class BossAI_03 : MonoBehaviour {
     /// </summary>
     public void SetHpLabel()
     {
-        int m_iHp = (int)(_gameBoss.slider_BossHp.value * 100);
-        lbl_BossHP.text = m_iHp + "%";
-        _gameBoss.m_iBossCurrentHP_Precent = m_iHp;
+        int iTemp_Percent = (int)(_gameBoss.slider_BossHp.value * 100);
+        lbl_BossHP.text = iTemp_Percent + "%";
+        _gameBoss.m_iBossCurrentHP_Precent = iTemp_Percent;
 
         if (_gameBoss.m_iBossCurrentHP_Precent <= 50 && CurrentEffect == null)
         {
