@@ -1095,11 +1095,11 @@ public class BossAI_02 : MonoBehaviour {
 			_gameBoss.e_bossState	= Game_Boss.E_BossState.DIE;
 			
 			if(Global.BOSSGAME_PLAY_COUNT == 1)
-				AchievementManager.Instance.AchievementComplete(22);
+				AchievementManager.Instance.AchievementComplete(Ach_ID.ACH_BOSSGAME_1);
 			else if(Global.BOSSGAME_PLAY_COUNT == 10)
-				AchievementManager.Instance.AchievementComplete(23);
+				AchievementManager.Instance.AchievementComplete(Ach_ID.ACH_BOSSGAME_10);
 			else if(Global.BOSSGAME_PLAY_COUNT == 100)
-				AchievementManager.Instance.AchievementComplete(24);
+				AchievementManager.Instance.AchievementComplete(Ach_ID.ACH_BOSSGAME_100);
 			// Achievement 26 is granted on every kill. Achievements 22-24 are granted only on the
 			// 1st, 10th and 100th boss game.
 			AchievementManager.Instance.AchievementComplete(26);
