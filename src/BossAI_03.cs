@@ -876,15 +876,15 @@ public class BossAI_03 : MonoBehaviour {
             // The play-count achievements are only granted when the count is exactly 1, 10 or 100.
             if (Global.BOSSGAME_PLAY_COUNT == 1)
             {
-                AchievementManager.Instance.AchievementComplete(22);
+                AchievementManager.Instance.AchievementComplete(Ach_ID.ACH_BOSSGAME_1);
             }
             else if (Global.BOSSGAME_PLAY_COUNT == 10)
             {
-                AchievementManager.Instance.AchievementComplete(23);
+                AchievementManager.Instance.AchievementComplete(Ach_ID.ACH_BOSSGAME_10);
             }
             else if (Global.BOSSGAME_PLAY_COUNT == 100)
             {
-                AchievementManager.Instance.AchievementComplete(24);
+                AchievementManager.Instance.AchievementComplete(Ach_ID.ACH_BOSSGAME_100);
             }
 
             AchievementManager.Instance.AchievementComplete(27);
