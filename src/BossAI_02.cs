@@ -194,7 +194,7 @@ public class BossAI_02 : MonoBehaviour {
 		
 		// The first lethal attack is scheduled iBossWholeAttackDelayTime (50) seconds after the
 		// boss appears.
-		LethalAttack_Boss02(this.iBossWholeAttackDelayTime);
+		LethalAttack_Boss02(iBossWholeAttackDelayTime);
 		
 		_gameBoss.lbl_StageIndex.text = Game_Boss.m_szBossName_02;
 		StartCoroutine(PlayAnimation_APPEAR(0.7f));
@@ -230,7 +230,7 @@ public class BossAI_02 : MonoBehaviour {
 		_gameBoss.e_bossState	= Game_Boss.E_BossState.ALIVE;
 		// BossInit runs in Awake, so this only clears coroutines that were started before Start.
 		StopAllCoroutines();
-		Game_Boss.m_gCurrentBoss = this.gameObject;
+		Game_Boss.m_gCurrentBoss = gameObject;
 		
 		i_StartHp = _bossData.Hp;
 		i_StartDamage = _bossData.Damage;
@@ -768,7 +768,7 @@ public class BossAI_02 : MonoBehaviour {
 			
 			if(!Game_Boss.m_bSummonState)
 			{
-				Character.ArrayEnemy.Add(this.gameObject);
+				Character.ArrayEnemy.Add(gameObject);
 				Col_BossCollider.enabled = true;
 				_gameBoss.BossUnbeatableEffectClear();
 				e_Attack_Patten = e_ATTACK_PATTEN.IDLE;
@@ -955,7 +955,7 @@ public class BossAI_02 : MonoBehaviour {
 				BossCombatMotion(motionName_APPEAR);
 				
 				
-				yield return new WaitForSeconds(this.fAttackGapTime);
+				yield return new WaitForSeconds(fAttackGapTime);
 				
 				// Above 50% HP the lethal attack uses a fixed five-strike sequence. At 50% HP or
 				// below it uses a shorter sequence with player-targeted repeats instead.
@@ -963,19 +963,19 @@ public class BossAI_02 : MonoBehaviour {
 				{
 					
 					StartCoroutine(Hand_Left_Attack());
-					yield return new WaitForSeconds(1.0f + this.fAttackGapTime);
+					yield return new WaitForSeconds(1.0f + fAttackGapTime);
 					
 					StartCoroutine(Hand_Right_Attack());
-					yield return new WaitForSeconds(1.0f + this.fAttackGapTime);
+					yield return new WaitForSeconds(1.0f + fAttackGapTime);
 					
 					StartCoroutine(Hand_Both_Attack());
-					yield return new WaitForSeconds(1.0f + this.fAttackGapTime);
+					yield return new WaitForSeconds(1.0f + fAttackGapTime);
 					
 					StartCoroutine(Hand_Both_Attack());
-					yield return new WaitForSeconds(1.0f + this.fAttackGapTime);
+					yield return new WaitForSeconds(1.0f + fAttackGapTime);
 					
 					StartCoroutine(Half_Attack_Foward(0));
-					yield return new WaitForSeconds(1.0f + this.fAttackGapTime);
+					yield return new WaitForSeconds(1.0f + fAttackGapTime);
 					
 					// Condition attacks are stopped so that their drop volley cannot overlap the
 					// lethal drop.
@@ -987,10 +987,10 @@ public class BossAI_02 : MonoBehaviour {
 				else
 				{	
 					StartCoroutine(Hand_Left_Attack());
-					yield return new WaitForSeconds(1.0f + this.fAttackGapTime);
+					yield return new WaitForSeconds(1.0f + fAttackGapTime);
 					
 					StartCoroutine(Hand_Both_Attack());
-					yield return new WaitForSeconds(1.0f + this.fAttackGapTime);
+					yield return new WaitForSeconds(1.0f + fAttackGapTime);
 					int AttackCount = iBothAt_02_AttackCount;
 					
 					for(int i = 0 ; i < AttackCount ; i++)
@@ -1004,7 +1004,7 @@ public class BossAI_02 : MonoBehaviour {
 					}
 					
 					StartCoroutine(Half_Attack_Foward(0));
-					yield return new WaitForSeconds(1.0f + this.fAttackGapTime);
+					yield return new WaitForSeconds(1.0f + fAttackGapTime);
 					
 					StopCoroutine("ConditionAttack_Boss_01");
 					StopCoroutine("ConditionAttack_Boss_02");
@@ -1019,7 +1019,7 @@ public class BossAI_02 : MonoBehaviour {
 				// This re-arms the next lethal attack for iBossWholeAttackDelayTime seconds later.
 				// The pattern is not yet IDLE at this point, and LethalAttack_Boss02 returns early
 				// only for NOMAL or CONDITION patterns, not for LETHAL_ATTACK.
-				LethalAttack_Boss02(this.iBossWholeAttackDelayTime);
+				LethalAttack_Boss02(iBossWholeAttackDelayTime);
 				
 				m_bLethalAttack = false;
 				bWantLethalFlag = false;
