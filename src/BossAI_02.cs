@@ -797,11 +797,9 @@ public class BossAI_02 : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1.5f);
 		
-		int DropCount = iDropAt_DropCount;
 		int LineCount = 3;
-		float DropGapTime = fDropAt_GapTime;
 		
-		StartCoroutine(MakeDropObject(DropCount, DropGapTime, LineCount));
+		StartCoroutine(MakeDropObject(iDropAt_DropCount, fDropAt_GapTime, LineCount));
 		yield return new WaitForSeconds(5f);
 			
 		
@@ -882,11 +880,9 @@ public class BossAI_02 : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1.5f);
 		
-		int DropCount = iDropAt_DropCount;
 		int LineCount = 3;
-		float DropGapTime = fDropAt_GapTime;
 		
-		StartCoroutine(MakeDropObject(DropCount, DropGapTime, LineCount));
+		StartCoroutine(MakeDropObject(iDropAt_DropCount, fDropAt_GapTime, LineCount));
 		yield return new WaitForSeconds(5f);
 
 		m_bDropState = false;
