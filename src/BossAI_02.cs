@@ -247,11 +247,11 @@ public class BossAI_02 : MonoBehaviour {
 	
 	void SetConditionAttackVlue()
 	{
-		for(int Value = 0 ; Value < iConditionAttackValue.Length ; Value++)
+		for(int i = 0 ; i < iConditionAttackValue.Length ; i++)
 		{
 			// Unity's int Random.Range excludes its max, so the +1 makes the max inclusive. For
 			// example, slot 0 gets 10..15.
-			iConditionAttackValue[Value] = UnityEngine.Random.Range(CinditionValueMin[Value], CinditionValueMax[Value]+1);
+			iConditionAttackValue[i] = UnityEngine.Random.Range(CinditionValueMin[i], CinditionValueMax[i]+1);
 		}		
 	}
 
@@ -702,13 +702,13 @@ public class BossAI_02 : MonoBehaviour {
 		// per call. For example, at 33% with slot thresholds 12, 22, 32, 41, ..., slot 3 matches.
 		// Slot 3 is odd, so CONDITION_ATTACK_01 runs and slots 3..7 never fire again. Slots 0..2
 		// stay armed for lower HP.
-		for(int Value = 0 ; Value < iConditionAttackValue.Length ; Value++)
+		for(int i = 0 ; i < iConditionAttackValue.Length ; i++)
 		{
-			if(_remainHP_Percent <= iConditionAttackValue[Value])
+			if(_remainHP_Percent <= iConditionAttackValue[i])
 			{
-				ConditionAttackFlag(Value);
+				ConditionAttackFlag(i);
 				// Even slots trigger the drop attack and odd slots trigger the summon phase.
-				e_Attack_Patten = ( Value % 2 == 0  ) ? e_ATTACK_PATTEN.CONDITION_ATTACK_02 : e_ATTACK_PATTEN.CONDITION_ATTACK_01;
+				e_Attack_Patten = ( i % 2 == 0  ) ? e_ATTACK_PATTEN.CONDITION_ATTACK_02 : e_ATTACK_PATTEN.CONDITION_ATTACK_01;
 			}
 		}
 		
@@ -731,9 +731,9 @@ public class BossAI_02 : MonoBehaviour {
 	{
 		// The -999 value is below any HP percent, so each wiped slot can never match again. The
 		// loop bound of 8 matches the size of the threshold arrays.
-		for(int Value = MinValue ; Value < 8 ; Value++)
+		for(int i = MinValue ; i < 8 ; i++)
 		{
-			iConditionAttackValue[Value] = -999;
+			iConditionAttackValue[i] = -999;
 		}
 	}
 	
