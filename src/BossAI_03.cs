@@ -687,13 +687,13 @@ public class BossAI_03 : MonoBehaviour {
 
                 // One roll of 0..18 selects the row used by both iUseDropIndex and
                 // iDisguseMakeIndex, so the hazards and the disguises belong together.
-                int RandShieldFirstPos = UnityEngine.Random.Range(0, 19);
+                int RandDropFirstPos = UnityEngine.Random.Range(0, 19);
                 
                 for (int j = 0; j < dropCount; j++)
                 {
                     Sound_Effect.Instance.SOUNDPLAY_EFFECT("3Boss_Attack02", 0.65f);
                     GameObject CurrentDropObject = (GameObject)Instantiate(g_DropObject);
-                    CurrentDropObject.transform.localPosition = _gameBoss.g_TileObject[GetDropPosIndex(RandShieldFirstPos, j)].transform.position;
+                    CurrentDropObject.transform.localPosition = _gameBoss.g_TileObject[GetDropPosIndex(RandDropFirstPos, j)].transform.position;
 
                     BossMagic bossMagic = CurrentDropObject.GetComponent<BossMagic>();
                     bossMagic.fNoticeTime = fDropAt_NoticeTime;
@@ -705,7 +705,7 @@ public class BossAI_03 : MonoBehaviour {
 
                     for (int k = 0; k < DisguiseMakeCount; k++)
                     {
-                        StartCoroutine(_gameBoss.MakeDisguiseMonster(iDisguseMakeIndex[RandShieldFirstPos, k] - 1));
+                        StartCoroutine(_gameBoss.MakeDisguiseMonster(iDisguseMakeIndex[RandDropFirstPos, k] - 1));
                     }
                 }
                 yield return new WaitForSeconds(DropGapTime);
@@ -763,13 +763,13 @@ public class BossAI_03 : MonoBehaviour {
                 BossCombatMotion(aniNameAct);
                 int dropCount = 2;
 
-                int RandShieldFirstPos = UnityEngine.Random.Range(0, 19);
+                int RandDropFirstPos = UnityEngine.Random.Range(0, 19);
 
                 for (int j = 0; j < dropCount; j++)
                 {
                     Sound_Effect.Instance.SOUNDPLAY_EFFECT("3Boss_Attack02", 0.65f);
                     GameObject CurrentDropObject = (GameObject)Instantiate(g_DropObject);
-                    CurrentDropObject.transform.localPosition = _gameBoss.g_TileObject[GetDropPosIndex(RandShieldFirstPos, j)].transform.position;
+                    CurrentDropObject.transform.localPosition = _gameBoss.g_TileObject[GetDropPosIndex(RandDropFirstPos, j)].transform.position;
 
                     BossMagic bossMagic = CurrentDropObject.GetComponent<BossMagic>();
                     bossMagic.fNoticeTime = fDropAt_NoticeTime;
@@ -780,7 +780,7 @@ public class BossAI_03 : MonoBehaviour {
                     int DisguiseMakeCount = 2;
                     for (int k = 0; k < DisguiseMakeCount; k++)
                     {
-                        StartCoroutine(_gameBoss.MakeDisguiseMonster(iDisguseMakeIndex[RandShieldFirstPos, k] - 1));
+                        StartCoroutine(_gameBoss.MakeDisguiseMonster(iDisguseMakeIndex[RandDropFirstPos, k] - 1));
                     }
                 }
                 yield return new WaitForSeconds(DropGapTime);
