@@ -794,11 +794,7 @@ public class BossAI_03 : MonoBehaviour {
     /// </summary>
     int GetDropPosIndex(int firstRand, int secondRand)
     {
-        int GetIndex = 0;
-
-        GetIndex = iUseDropIndex[firstRand, secondRand] - 1;
-
-        return GetIndex;
+        return iUseDropIndex[firstRand, secondRand] - 1;
     }
 
     /// <summary>
@@ -806,11 +802,7 @@ public class BossAI_03 : MonoBehaviour {
     /// </summary>
     int GetShieldPosIndex(int firstRand, int secondRand)
     {
-        int GetIndex = 0;
-
-        GetIndex = iUseShieldIndex[firstRand, secondRand] - 1;
-
-        return GetIndex;
+        return iUseShieldIndex[firstRand, secondRand] - 1;
     }
 
     void CoruotineClear()
