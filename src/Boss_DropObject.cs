@@ -68,7 +68,7 @@ public class Boss_DropObject : MonoBehaviour
 
         // The explosion is placed at this object's position after spawning, not at the drop
         // object's.
-        CurrentExplosion.transform.position = this.transform.position;
+        CurrentExplosion.transform.position = transform.position;
 
     }
 }
