@@ -13,7 +13,7 @@ public class ColumnManager : MonoBehaviour
 
     public ActiveFalseTime _activeFalseTime;
 
-    public GameObject[] g_ColumnObject = new GameObject[8];
+    public GameObject[] g_ColumnObject = new GameObject[COLUMN_MAX_COUNT];
 
     public float Start_GapTime;
 
@@ -78,7 +78,7 @@ public class ColumnManager : MonoBehaviour
         // Indexes below 12 raise all 8 columns, the rest raise only the first 6.
         if (_makeIndex < 12)
         {
-            currentColumnCount = 8;
+            currentColumnCount = COLUMN_MAX_COUNT;
         }
         else
         {
