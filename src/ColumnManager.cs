@@ -101,6 +101,6 @@ public class ColumnManager : MonoBehaviour
     /// </summary>
     public void BurrowComplete()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }
