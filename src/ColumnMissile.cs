@@ -33,10 +33,10 @@ public class ColumnMissile : MonoBehaviour
     private void Awake()
     {
         _transform = base.transform;
-        _columnManager = ((Component)_transform.parent).gameObject.GetComponent<ColumnManager>();
+        _columnManager = _transform.parent.gameObject.GetComponent<ColumnManager>();
         if (_columnManager == null && _wholeAttack == null)
         {
-            _wholeAttack = ((Component)((Component)_transform.parent).transform.parent).gameObject.GetComponent<WholeAttack>();
+            _wholeAttack = _transform.parent.transform.parent.gameObject.GetComponent<WholeAttack>();
         }
     }
 
