@@ -32,7 +32,7 @@ public class ColumnMissile : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        _transform = base.transform;
+        _transform = transform;
         _columnManager = _transform.parent.gameObject.GetComponent<ColumnManager>();
         if (_columnManager == null && _wholeAttack == null)
         {
@@ -110,9 +110,9 @@ public class ColumnMissile : MonoBehaviour
     /// </summary>
     private void DownColumn()
     {
-        if (base.gameObject.collider.enabled)
+        if (gameObject.collider.enabled)
         {
-            base.gameObject.collider.enabled = false;
+            gameObject.collider.enabled = false;
         }
         if (_columnManager != null)
         {
