@@ -152,14 +152,14 @@ public class ColumnMissile : MonoBehaviour
         if (col.gameObject.tag == "PLAYER" && !bHitFlag)
         {
             bHitFlag = true;
-            Character component = col.gameObject.GetComponent<Character>();
+            Character _character = col.gameObject.GetComponent<Character>();
             if (_columnManager != null)
             {
-                component.PlayerHit(_columnManager.iColumnDamage);
+                _character.PlayerHit(_columnManager.iColumnDamage);
             }
             if (_wholeAttack != null)
             {
-                component.PlayerHit(_wholeAttack.Damage);
+                _character.PlayerHit(_wholeAttack.Damage);
             }
         }
     }
