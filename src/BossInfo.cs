@@ -939,9 +939,9 @@ public class BossInfo : MonoBehaviour
     public void SetHpLabel()
     {
         // Integer percent, truncated. For example, a slider value of 0.347 gives 34%.
-        int length = (int)(_gameBoss.slider_BossHp.value * 100f);
-        lbl_BossHP.text = length + "%";
-        _gameBoss.m_iBossCurrentHP_Precent = length;
+        int iTemp_Percent = (int)(_gameBoss.slider_BossHp.value * 100f);
+        lbl_BossHP.text = iTemp_Percent + "%";
+        _gameBoss.m_iBossCurrentHP_Precent = iTemp_Percent;
     }
 
 
