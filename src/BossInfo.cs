@@ -240,8 +240,8 @@ public class BossInfo : MonoBehaviour
 
         // Kept so the collider can be disabled while minions are summoned, which makes the boss
         // unhittable during that time.
-        Col_BossCollider = this.gameObject.collider;
-        _bossData = this.GetComponent<BossData>();
+        Col_BossCollider = gameObject.collider;
+        _bossData = GetComponent<BossData>();
         // BossInit calls StopAllCoroutines, so it must run before any attack coroutine starts.
         // Awake runs before Start, which guarantees this order.
         BossInit();
@@ -288,7 +288,7 @@ public class BossInfo : MonoBehaviour
         StopAllCoroutines();
         // Stored in a static so that spawned columns and other scripts can find the boss that is
         // currently active.
-        Game_Boss.m_gCurrentBoss = this.gameObject;
+        Game_Boss.m_gCurrentBoss = gameObject;
 
         i_StartHp = _bossData.Hp;
         i_StartDamage = _bossData.Damage;
@@ -722,7 +722,7 @@ public class BossInfo : MonoBehaviour
 
                 if (Game_Boss.m_bSummonState == false)
                 {
-                    Character.ArrayEnemy.Add(this.gameObject);
+                    Character.ArrayEnemy.Add(gameObject);
                     Col_BossCollider.enabled = true;
                     e_Attack_Patten = BossInfo.e_ATTACK_PATTEN.IDLE;
 
