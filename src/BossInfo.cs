@@ -582,14 +582,14 @@ public class BossInfo : MonoBehaviour
         for (int a = 0; a < _lineCount; a++)
         {
             ColumnManager _columnManager;
-            GameObject _instantGameObj = Instantiate(FireMissile_Column) as GameObject;
-            _columnManager = _instantGameObj.GetComponent<ColumnManager>();
+            GameObject CurrentColumn = Instantiate(FireMissile_Column) as GameObject;
+            _columnManager = CurrentColumn.GetComponent<ColumnManager>();
             _columnManager.fColumnDelayAttack = _noticeTime;
             _columnManager.iColumnDamage = Damage;
 
             if (_attackType == 0)
             {
-                _instantGameObj.transform.localPosition = new Vector3((_linePosX + a * 0.5f), 0, 1.5f);
+                CurrentColumn.transform.localPosition = new Vector3((_linePosX + a * 0.5f), 0, 1.5f);
             }
             else if (_attackType == 1)
             {
@@ -597,22 +597,22 @@ public class BossInfo : MonoBehaviour
                 // stay in range: 0.5, 1, 1.5.
                 if (_linePosX == 1.5f)
                 {
-                    _instantGameObj.transform.localPosition = new Vector3(((_linePosX - 1f) + a * 0.5f), 0, 1.5f);
+                    CurrentColumn.transform.localPosition = new Vector3(((_linePosX - 1f) + a * 0.5f), 0, 1.5f);
                 }
                 else if (_linePosX == -2f)
                 {
-                    _instantGameObj.transform.localPosition = new Vector3((_linePosX + a * 0.5f), 0, 1.5f);
+                    CurrentColumn.transform.localPosition = new Vector3((_linePosX + a * 0.5f), 0, 1.5f);
                 }
                 else
                 {
                     // Otherwise the columns are centred on the target. For example, base -1 gives
                     // -1.5, -1, -0.5.
-                    _instantGameObj.transform.localPosition = new Vector3(((_linePosX - 0.5f) + a * 0.5f), 0, 1.5f);
+                    CurrentColumn.transform.localPosition = new Vector3(((_linePosX - 0.5f) + a * 0.5f), 0, 1.5f);
                 }
             }
 
             // The column is turned 90° from the boss's current facing.
-            _instantGameObj.transform.localEulerAngles = Game_Boss.m_gCurrentBoss.transform.localEulerAngles + new Vector3(0, 90, 0); ;
+            CurrentColumn.transform.localEulerAngles = Game_Boss.m_gCurrentBoss.transform.localEulerAngles + new Vector3(0, 90, 0); ;
             _columnManager.Fire_Column_TimeLag_Attack(100);
             _columnManager.GetMaster = Game_Boss.m_gCurrentBoss;
         }
