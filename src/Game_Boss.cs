@@ -482,8 +482,8 @@ public class Game_Boss : MonoBehaviour
 		{
 			RandValue_itemPosX.Add( Character.m_iCurrentMatrix_Num_X - i);
 			RandValue_itemPosY.Add( Character.m_iCurrentMatrix_Num_Y - i);
-			SetNotDuplicationItemPosX(0,(int)Global.m_fMapPosX.Length);
-			SetNotDuplicationItemPosY(0,(int)Global.m_fMapPosZ.Length);
+			SetNotDuplicationItemPosX(0,Global.m_fMapPosX.Length);
+			SetNotDuplicationItemPosY(0,Global.m_fMapPosZ.Length);
 
 			GameObject g_Item = Instantiate(g_RandomItem) as GameObject;
 			g_Item.transform.localPosition = new Vector3(Global.m_fMapPosX[RandInt_itemPosX],0,Global.m_fMapPosZ[RandInt_itemPosY]);
@@ -844,7 +844,7 @@ public class Game_Boss : MonoBehaviour
 			
 			for(int i=0; i<FourTrapNotValue.Length; i++)
 			{
-				if(_RandValue == (int)FourTrapNotValue[i]-1)
+				if(_RandValue == FourTrapNotValue[i]-1)
 				{
 					InvokeTrap(TileCount);
 					return;
@@ -859,7 +859,7 @@ public class Game_Boss : MonoBehaviour
 			
 			for(int i=0; i<NineTrapNotValue.Length; i++)
 			{
-				if(_RandValue == (int)NineTrapNotValue[i]-1)
+				if(_RandValue == NineTrapNotValue[i]-1)
 				{
 					InvokeTrap(TileCount);
 					return;
@@ -885,7 +885,7 @@ public class Game_Boss : MonoBehaviour
 			
 			for(int i=0; i<FourTrapNotValue.Length; i++)
 			{
-				if(_RandValue == (int)FourTrapNotValue[i]-1)
+				if(_RandValue == FourTrapNotValue[i]-1)
 				{
 					InvokeDropObject(TileCount);
 					return;
@@ -900,7 +900,7 @@ public class Game_Boss : MonoBehaviour
 			
 			for(int i=0; i<NineTrapNotValue.Length; i++)
 			{
-				if(_RandValue == (int)NineTrapNotValue[i]-1)
+				if(_RandValue == NineTrapNotValue[i]-1)
 				{
 					InvokeDropObject(TileCount);
 					return;
