@@ -676,25 +676,25 @@ public class Game_Boss : MonoBehaviour
 	
 	void SetNotDuplicationItemPosX(int min, int max)
 	{
-		bool Temp		= true;
-		int RandInt	= UnityEngine.Random.Range(min, max);
+		bool bSelect	= true;
+		int TempRandInt	= UnityEngine.Random.Range(min, max);
 		
 		if(RandValue_itemPosX.Count > 0)
 		{
 			for(int i=0; i<RandValue_itemPosX.Count; i++)
 			{
-				if(RandInt == (int)RandValue_itemPosX[i])
+				if(TempRandInt == (int)RandValue_itemPosX[i])
 				{
 					SetNotDuplicationItemPosX(min,max);
-					Temp = false;
+					bSelect = false;
 					break;
 				}
 			}
 		}
-		if(Temp)
+		if(bSelect)
 		{
-			RandValue_itemPosX.Add(RandInt);
-			RandInt_itemPosX = RandInt;
+			RandValue_itemPosX.Add(TempRandInt);
+			RandInt_itemPosX = TempRandInt;
 		}
 	}
 	
@@ -702,25 +702,25 @@ public class Game_Boss : MonoBehaviour
 	
 	void SetNotDuplicationItemPosY(int min, int max)
 	{
-		bool Temp		= true;
-		int RandInt	= UnityEngine.Random.Range(min, max);
+		bool bSelect	= true;
+		int TempRandInt	= UnityEngine.Random.Range(min, max);
 		
 		if(RandValue_itemPosY.Count > 0)
 		{
 			for(int i=0; i<RandValue_itemPosY.Count; i++)
 			{
-				if(RandInt == (int)RandValue_itemPosY[i])
+				if(TempRandInt == (int)RandValue_itemPosY[i])
 				{
 					SetNotDuplicationItemPosY(min,max);
-					Temp = false;
+					bSelect = false;
 					break;
 				}
 			}
 		}
-		if(Temp)
+		if(bSelect)
 		{
-			RandValue_itemPosY.Add(RandInt);
-			RandInt_itemPosY = RandInt;
+			RandValue_itemPosY.Add(TempRandInt);
+			RandInt_itemPosY = TempRandInt;
 		}
 	}
 	
@@ -789,29 +789,29 @@ public class Game_Boss : MonoBehaviour
 	
 	void SetNotDuplicationInt(int min, int max)
 	{
-		bool Temp		= true;
-		int RandInt	= UnityEngine.Random.Range(min,max);
+		bool bSelect	= true;
+		int TempRandInt	= UnityEngine.Random.Range(min,max);
 		
 		if(RandValue.Count > 0)
 		{
 			for(int i=0; i<RandValue.Count; i++)
 			{
-				if(RandInt == (int)RandValue[i])
+				if(TempRandInt == (int)RandValue[i])
 				{
 					SetNotDuplicationInt(min,max);
-					Temp = false;
+					bSelect = false;
 					break;
 				}
 			}
 		}
 		
-		if(Temp)
+		if(bSelect)
 		{
-			if(RandInt % 2 == 0) 	RandValue.Add(RandInt+1);
-			else 				 	RandValue.Add(RandInt-1);
+			if(TempRandInt % 2 == 0) 	RandValue.Add(TempRandInt+1);
+			else 				 	RandValue.Add(TempRandInt-1);
 
-			RandValue.Add(RandInt);
-			this.RandInt = RandInt;
+			RandValue.Add(TempRandInt);
+			RandInt = TempRandInt;
 		}
 	}
 
