@@ -731,17 +731,17 @@ public class Game_Boss : MonoBehaviour
 		
 		if(Global.bProbability(Probability))
 		{
-			int RandValue = UnityEngine.Random.Range(0,3);
+			int dropIndex = UnityEngine.Random.Range(0,3);
 			
-			if(RandValue == 0)
+			if(dropIndex == 0)
 			{
 				InvokeDropObject(1);
 				
-			}else if(RandValue == 1)
+			}else if(dropIndex == 1)
 			{
 				InvokeDropObject(4);
 				
-			}else if(RandValue == 2)
+			}else if(dropIndex == 2)
 			{
 				InvokeDropObject(9);
 			}
@@ -768,17 +768,17 @@ public class Game_Boss : MonoBehaviour
 		{
 			if(Global.ViewStageLevel >= 3)
 			{
-				int RandValue = UnityEngine.Random.Range(0,3);
+				int trapIndex = UnityEngine.Random.Range(0,3);
 				
-				if(RandValue == 0)
+				if(trapIndex == 0)
 				{
 					InvokeTrap(1);
 					
-				}else if(RandValue == 1)
+				}else if(trapIndex == 1)
 				{
 					InvokeTrap(4);
 					
-				}else if(RandValue == 2)
+				}else if(trapIndex == 2)
 				{
 					InvokeTrap(9);
 				}
