@@ -420,9 +420,9 @@ public class Game_Boss : MonoBehaviour
 
 	void MakePlayer()
 	{
-		GameObject MakePlayer = Instantiate(g_Player[Global.m_iCurrentCharacterIndex-1]) as GameObject;
-		MakePlayer.transform.localPosition = new Vector3(-0.5f,0f,-0.5f);
-		MakePlayer.transform.localScale = new Vector3(1,1,1);
+		GameObject CharactorObject = Instantiate(g_Player[Global.m_iCurrentCharacterIndex-1]) as GameObject;
+		CharactorObject.transform.localPosition = new Vector3(-0.5f,0f,-0.5f);
+		CharactorObject.transform.localScale = new Vector3(1,1,1);
 	}
 
 	private Character _chararter;
