@@ -1011,9 +1011,7 @@ public class Game_Boss : MonoBehaviour
 	
 	public void HalfHPTrap(int TrapTileCount,float MakePosX,float MakePosY,float MakePosZ)
 	{
-		int				iTile				= TrapTileCount;
-		
-		GameObject halfHPTrap				= Instantiate(g_Trap[iTile])  as GameObject;
+		GameObject halfHPTrap				= Instantiate(g_Trap[TrapTileCount])  as GameObject;
 		halfHPTrap.transform.localPosition	= new Vector3(MakePosX,MakePosY,MakePosZ);
 	}
 	
