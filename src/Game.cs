@@ -90,7 +90,7 @@ public class Game : MonoBehaviour
 		Application.targetFrameRate = 30;
 
 		// 슬립기능 OFF
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		// 게임시간 배속
 		Time.timeScale = 1.0f;
