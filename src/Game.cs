@@ -693,7 +693,6 @@ public class Game : MonoBehaviour
 
     public void InvokeTrap(int TileCount)
     {
-        int temp = 0;
         // The trap anchor tile is one of 0 to 47. The exclusion tables are 1-based, hence the - 1
         // when comparing. A rejected tile is redrawn recursively until an allowed one comes up.
         _RandValue = Random.Range(0, 48); // 함정 위치
