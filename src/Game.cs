@@ -239,8 +239,8 @@ public class Game : MonoBehaviour
 
     private void GamePlayTimer()
     {
-        int TIMEX = 60;   // 60초 = 1분
-        int SUBSTRING = 2;
+        int iConst_Ratio = 60;   // 60초 = 1분
+        int TempIntLength = 2;
 
         if (GameInfo_Cs.Instance.e_gameState == GameInfo_Cs.GameState.PLAY)
         {
@@ -252,25 +252,25 @@ public class Game : MonoBehaviour
                 return;
             }
 
-            //특정 조건을 만드는 이유는 아래 fCurrentTime.ToString().Substring(SUBSTRING, 2); 에서 . 때문에 
+            //특정 조건을 만드는 이유는 아래 fCurrentTime.ToString().Substring(TempIntLength, 2); 에서 . 때문에 
             //자리수를 맞춰주기 위해서이다. 
             if ((int)fCurrentTime > 9)
             {
-                SUBSTRING = 3;
+                TempIntLength = 3;
             }
             else
             {
-                SUBSTRING = 2;
+                TempIntLength = 2;
             }
 
             // fCurrentTime 를 문자형으로 바꾸어서 뒤에 2자리만 String변수에 저장 
-            string s = (fCurrentTime.ToString() + "000").Substring(SUBSTRING, 2);
+            string szTempMs = (fCurrentTime.ToString() + "000").Substring(TempIntLength, 2);
 
             CurrentTime_s = fCurrentTime;
 
             // When 60 s pass, the seconds counter resets and the minute count goes up. The tick
             // that reaches 60 still shows 60 seconds.
-            if (CurrentTime_s >= TIMEX)
+            if (CurrentTime_s >= iConst_Ratio)
             {
                 fCurrentTime = 0f;
                 CurrentTime_m++;
@@ -279,10 +279,10 @@ public class Game : MonoBehaviour
             int minuts = (int)CurrentTime_m;
             int seconds = (int)CurrentTime_s;
 
-            // D2 applies to int values only. The centisecond part s is a string, so it is shown as
-            // it stands.
-            lbl_GameTimer.text = string.Format("{0:D2}:{1:D2}:{2:D2}", minuts, seconds, s);
-            Global.TotalGameTime = string.Format("{0:D2}{1:D2}{2:D2}", minuts, seconds, s);
+            // D2 applies to int values only. The centisecond part szTempMs is a string, so it is shown
+            // as it stands.
+            lbl_GameTimer.text = string.Format("{0:D2}:{1:D2}:{2:D2}", minuts, seconds, szTempMs);
+            Global.TotalGameTime = string.Format("{0:D2}{1:D2}{2:D2}", minuts, seconds, szTempMs);
         }
     }
 
