@@ -201,13 +201,13 @@ public class LevelDesign : MonoBehaviour
 
 		// The clear score table is read at most at index 9, so levels above 10 earn the level 10
 		// score.
-		int temosc = Global.ViewStageLevel;
-		if(temosc > 10)
+		int ViewLevel = Global.ViewStageLevel;
+		if(ViewLevel > 10)
 		{
-			temosc = 10;
+			ViewLevel = 10;
 		}
 				
-		_game.SetGameScore(Global.m_iDefault_StageClearScore[temosc-1], new Vector3(0f,0.65f,0f), 1);
+		_game.SetGameScore(Global.m_iDefault_StageClearScore[ViewLevel-1], new Vector3(0f,0.65f,0f), 1);
 
 		Global.StageLevel += 1;
 		Global.ViewStageLevel += 1;
