@@ -252,26 +252,26 @@ public class LevelDesign : MonoBehaviour
 	{
 		RandInt = 0;
 		
-		bool blnFlag = true;
+		bool bSelect = true;
 
-		int intTemp = Random.Range(min, max);
+		int TempRandInt = Random.Range(min, max);
 		
 		if (RandValue.Count > 0)
 		{
 			for(int i =0; i<RandValue.Count; i++)
 			{
-				if(intTemp == (int)RandValue[i])
+				if(TempRandInt == (int)RandValue[i])
 				{
 					SetNotDuplicationInt(min, max);
-					blnFlag = false;
+					bSelect = false;
 					break;
 				}
 			}
 		}
-		if (blnFlag)
+		if (bSelect)
 		{
-			RandValue.Add(intTemp);	
-			RandInt = intTemp;
+			RandValue.Add(TempRandInt);	
+			RandInt = TempRandInt;
 		}
 	}
 }
