@@ -30,7 +30,6 @@ public class LevelDesign : MonoBehaviour
 	/// </summary>
 	System.Collections.ArrayList RandValue = new System.Collections.ArrayList();
 
-	int tempaaaa = 0;
 	float LastTime = 0;
 
 	GameObject TempMap;
