@@ -203,17 +203,17 @@ public class Enemy : MonoBehaviour {
 			return;
 		}
 		GameObject tempMissile = Instantiate(FireMissile) as GameObject;
-		int tempPosition = 0;
+		int tempAngle = 0;
 
 		// Even chance of firing along 0 or 90 degrees of yaw.
 		if(Global.bProbability(50)) 
-			tempPosition = 0; 
+			tempAngle = 0; 
 		else       
-			tempPosition = 90;
+			tempAngle = 90;
 
 		Sound_Effect_Second.Instance.SOUNDPLAY_EFFECT("MonsterAttack1_1");
 		tempMissile.transform.localPosition = _transform.localPosition;
-		tempMissile.transform.localEulerAngles = new Vector3(0,tempPosition,0);
+		tempMissile.transform.localEulerAngles = new Vector3(0,tempAngle,0);
 		EnemyBurrow(0.5f);
 
 
