@@ -69,18 +69,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 
@@ -155,18 +155,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
@@ -232,18 +232,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 
@@ -339,18 +339,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
@@ -458,18 +458,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
@@ -537,18 +537,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return false;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return false;
         }
 		
@@ -615,18 +615,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return false;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return false;
         }
 		
@@ -692,18 +692,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
@@ -768,18 +768,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
@@ -849,18 +849,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
@@ -927,18 +927,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
@@ -1009,18 +1009,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
@@ -1089,18 +1089,18 @@ public class WebLink_Game : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
