@@ -218,10 +218,7 @@ public static class Utility
 
 	public static string SetComma(int num)
 	{
-		int testValue = num;
-		string setValue = string.Format("{0}", testValue.ToString("n0"));
-
-		return setValue;
+		return string.Format("{0}", num.ToString("n0"));
 	}
 
 	public static string CheckByte(string str, int iLength)
