@@ -523,7 +523,7 @@ public class ButtonManager : MonoBehaviour {
                 Sound_Effect_Third.Instance.SOUNDPLAY_EFFECT("Click02");
                 // The option and roulette windows are new copies each time, and their position is
                 // set right after creation.
-                CurrentWindow = Instantiate((GameObject)g_UiOption) as GameObject;
+                CurrentWindow = Instantiate(g_UiOption) as GameObject;
  				CurrentWindow.transform.localPosition = new Vector3(100f, 100f, 0f);
 
 				Sound_Effect_Nine.Instance.SOUNDEFFECT_OFF();
@@ -535,7 +535,7 @@ public class ButtonManager : MonoBehaviour {
                 g_RouletteNew.SetActive(false);
 				Sound_Effect_Third.Instance.SOUNDPLAY_EFFECT("Click02");
 
-                CurrentWindow = Instantiate((GameObject)g_UiRoulette) as GameObject;
+                CurrentWindow = Instantiate(g_UiRoulette) as GameObject;
                 CurrentWindow.transform.localPosition = new Vector3(100f, 100f, 0f);
                 break;
 
