@@ -251,7 +251,7 @@ public class ButtonManager : MonoBehaviour {
 
 			case (int)ButtonManager.ButtonKind.MAIN_MODE_SELCT :
 				Sound_Effect_Third.Instance.SOUNDPLAY_EFFECT("Click02");
-				GameObject clone = Instantiate (g_UiGameModeSelect, new Vector3 (200f,30f,30f), Quaternion.identity)as GameObject;;
+				Instantiate (g_UiGameModeSelect, new Vector3 (200f,30f,30f), Quaternion.identity);
 				break;
 
 			case (int)ButtonManager.ButtonKind.BOSS_MODE_BTN :
@@ -259,7 +259,7 @@ public class ButtonManager : MonoBehaviour {
 				// rank, option and roulette buttons do the same.
 				Sound_Effect_Nine.Instance.SOUNDEFFECT_OFF();
 				Sound_Effect_Third.Instance.SOUNDPLAY_EFFECT("Click02");
-				GameObject clone3 = Instantiate(g_UiBossSelectMode, new Vector3(400f, 30f, 30f), Quaternion.identity) as GameObject;
+				Instantiate(g_UiBossSelectMode, new Vector3(400f, 30f, 30f), Quaternion.identity);
 				break;
 
 			case (int)ButtonManager.ButtonKind.BOSS_MODE_START_01 :
