@@ -340,7 +340,7 @@ public class MainManager : MonoBehaviour
         // gaps.
         int iAbility = 0;
         // The loop bound of 4 matches the four X positions in fAbilityIconPosX.
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < Global.MaxCashCharacterCount; i++)
         {
             if (UserInfo.Instance.m_packet_GetCharacterList.bHaveCharacterChk[i])
             {
