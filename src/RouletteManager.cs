@@ -289,7 +289,7 @@ public class RouletteManager : MonoBehaviour {
 		if(Login_PlayCount <= 0 && GamePlay_PlayCount <= 0 && Bigpot_PlayCount <= 0) return;
 		if(type == 1)
 		{
-			if(Login_PlayCount >= 1) UserInfo.Instance.m_packet_RewardGift.input_RewardType = 0;
+			if(Login_PlayCount >= 1) UserInfo.Instance.m_packet_RewardGift.input_RewardType = (int)E_RoulettType.LOGIN;
 			else
 			{
 				// Game-play spin needs a full count of 10; the count is then spent by resetting it
@@ -297,11 +297,11 @@ public class RouletteManager : MonoBehaviour {
 				if(Global.ROULETTE_GAMEPLAY_COUNT < MAX_BIGPOT_COUNT) return;
 				else {
 					Global.ROULETTE_GAMEPLAY_COUNT = 0;
-					UserInfo.Instance.m_packet_RewardGift.input_RewardType = 1;
+					UserInfo.Instance.m_packet_RewardGift.input_RewardType = (int)E_RoulettType.GAMEPLAY;
 				}
 			}
 		}
-		else UserInfo.Instance.m_packet_RewardGift.input_RewardType = 2;
+		else UserInfo.Instance.m_packet_RewardGift.input_RewardType = (int)E_RoulettType.BIGPOT;
 		// The server request comes before RewardIndex is read, since the stopping sector depends
 		// on its reply.
 		WebLink_Game.Instance.RewardGift();
