@@ -26,7 +26,7 @@ public class PopupManager : MonoBehaviour {
 		if (_instance == null)  
 		{
 			_instance = this;
-			DontDestroyOnLoad(this.gameObject); 
+			DontDestroyOnLoad(gameObject); 
 		}else{
 			if (_instance != this) { 
 				Debug.LogWarning("A singleton already exists! Destroying new one.");
