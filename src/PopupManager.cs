@@ -252,7 +252,7 @@ public class PopupManager : MonoBehaviour {
 				// exit-character-change prompt.
 				if(GameObject.Find("OptionUI(Clone)") == null)
 				{
-					Instance.ShowPopup(108, false);
+					Instance.ShowPopup((int)PopupKind.LOGIN_MANAGER_BTN, false);
 				}
 			}else if(GameObject.Find("ShopUI") != null){
 				/* 팝업 종류가 상점일 경우 */ 
