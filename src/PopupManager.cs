@@ -319,16 +319,16 @@ public class PopupManager : MonoBehaviour {
 			}else if(GameObject.Find("Button_Continue") != null){
 				/* 이어서하기일 경우 */ 
 				goPopup = GameObject.Find("Button_Continue");
-				ButtonManager obj_CellInto = goPopup.GetComponent<ButtonManager>();
-				obj_CellInto.SetClick(NGUI_Enum_Cs.Click_BtnContinue);
+				ButtonManager btnContinue = goPopup.GetComponent<ButtonManager>();
+				btnContinue.SetClick(NGUI_Enum_Cs.Click_BtnContinue);
 			}else if(GameObject.Find("Panel_Continue") != null){
 				/* Continue Yes, No 팝업 넘어가면 캔슬*/ 
 				goPopup = GameObject.Find("Panel_Continue");
 				// Fixed child paths; renaming any node in these prefabs makes FindChild return
 				// null and throws here.
 				GameObject goButton = goPopup.transform.FindChild("GameObject").transform.Find("btn_cancel").gameObject;
-				ButtonManager obj_CellInto = goButton.GetComponent<ButtonManager>();
-				obj_CellInto.SetClick(NGUI_Enum_Cs.Click_PuiContinue_Cancel_Ok);			
+				ButtonManager btnCancel = goButton.GetComponent<ButtonManager>();
+				btnCancel.SetClick(NGUI_Enum_Cs.Click_PuiContinue_Cancel_Ok);			
 			}else if(GameObject.Find("ResultUI(Clone)") != null){
 				goPopup = GameObject.Find("ResultUI(Clone)");
 				GameObject goButton = goPopup.transform.FindChild("Camera").transform.Find("Anchor_center").transform.Find("Panel_popup").transform.Find("btn_confirm").gameObject;
