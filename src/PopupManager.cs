@@ -100,20 +100,20 @@ public class PopupManager : MonoBehaviour {
 				Time.timeScale = 0;
 			break;
 		case 2:
-			string ceosType = string.Empty;
+			string currencyType = string.Empty;
 			int priceValue = 0;
 			// A negative price means the character costs cubes, and its absolute value is the
 			// amount; 0 or more is a gold price.
 			if(CharSelect.m_iCurrentSelect_CharacterPrice < 0)
 			{
-				// ceosType and priceValue only set up the text arguments; ceosType is never read.
-				ceosType = "큐브";
+				// currencyType and priceValue only set up the text arguments; currencyType is never read.
+				currencyType = "큐브";
 				priceValue = Mathf.Abs(CharSelect.m_iCurrentSelect_CharacterPrice);
 				szMessage = Cs_Localization.Instance.GetText (NGUI_Enum_Cs.LANGUAGE_ID.CHAR_BUY_CUBE_MSG.GetHashCode(), Global.m_iCurrentCharacterIndex, priceValue);
 			}
 			else
 			{
-				ceosType = "골드";
+				currencyType = "골드";
 				priceValue = CharSelect.m_iCurrentSelect_CharacterPrice;
 				szMessage = Cs_Localization.Instance.GetText (NGUI_Enum_Cs.LANGUAGE_ID.CHAR_BUY_GOLD_MSG.GetHashCode(), Global.m_iCurrentCharacterIndex, priceValue);
 			}
