@@ -11,7 +11,7 @@ public class OptionManager : MonoBehaviour {
 		PAD,
 	}
 
-	float fValue = 2.5f;
+	float fPosPerPercent = 2.5f;
 	bool bColtrolClickCheck = false;
 
 	public static float g_ColtrolScrollPosX = 0f;
@@ -107,7 +107,7 @@ public class OptionManager : MonoBehaviour {
 			if(_optioUI.g_ColtrolScrollButton != null)
 			{
 				_optioUI.g_ColtrolScrollButton.transform.localPosition = new Vector3(Global.CONTROLVALUE_POSX,0f,0f);
-				_optioUI.lbl_ControlPercent.text = (50+(int)(_optioUI.g_ColtrolScrollButton.transform.localPosition.x/fValue)).ToString()+"%";
+				_optioUI.lbl_ControlPercent.text = (50+(int)(_optioUI.g_ColtrolScrollButton.transform.localPosition.x/fPosPerPercent)).ToString()+"%";
 
 				// Uses the same integer divisions as the drag, so the drag starts from a
 				// difference of zero.
@@ -246,7 +246,7 @@ public class OptionManager : MonoBehaviour {
 					
 					// Percent is 50 + x / 2.5, so x = -125 shows 0%, x = 0 shows 50% and x = 125
 					// shows 100%.
-					_optioUI.lbl_ControlPercent.text = (50+(int)(_optioUI.g_ColtrolScrollButton.transform.localPosition.x/fValue)).ToString()+"%";
+					_optioUI.lbl_ControlPercent.text = (50+(int)(_optioUI.g_ColtrolScrollButton.transform.localPosition.x/fPosPerPercent)).ToString()+"%";
 
 					Global.CONTROLVALUE_POSX = (int)_optioUI.g_ColtrolScrollButton.transform.localPosition.x;
 					// The value moves against the knob, counted from the baseline taken in
