@@ -153,7 +153,7 @@ public class IntroManager : MonoBehaviour {
 	void SetNotDuplicationInt(int min,int max)
 	{		
 		RandInt = 0;
-		bool iEscape = true;
+		bool bEscape = true;
 		int iRand = UnityEngine.Random.Range(min,max); 
 
 		if(RandValue.Count > 0)
@@ -163,14 +163,14 @@ public class IntroManager : MonoBehaviour {
 				if(iRand == (int)RandValue[i])
 				{
 					// Retries by recursion; the returning outer call skips its own add because
-					// iEscape is false, and RandInt keeps the inner result.
+					// bEscape is false, and RandInt keeps the inner result.
 					SetNotDuplicationInt(min,max);
-					iEscape = false;
+					bEscape = false;
 					break;
 				}
 			}
 		}
-		if(iEscape){
+		if(bEscape){
 			// Pairs each even index with the next odd one; 4 blocks 5, and 5 blocks 4.
 			if(iRand%2 == 0){
 				RandValue.Add(iRand + 1);
