@@ -30,9 +30,9 @@ public class BGM_Sound : MonoBehaviour {
 				_instance = FindObjectOfType(typeof(BGM_Sound)) as BGM_Sound;
 				if(_instance == null){
 					Debug.Log("UserInfo Instance Create");
-					GameObject obj = new GameObject("BGM_Sound");
-					obj.AddComponent<AudioSource>();
-					_instance = obj.AddComponent<BGM_Sound>();	
+					GameObject goBgm = new GameObject("BGM_Sound");
+					goBgm.AddComponent<AudioSource>();
+					_instance = goBgm.AddComponent<BGM_Sound>();	
 				}
 				
 			}
