@@ -70,9 +70,7 @@ public class BGM_Sound : MonoBehaviour {
 			return;
 		}
 		// The name is a Resources path; a missing clip leaves audio.clip null.
-		AudioClip sound = Resources.Load(file) as AudioClip;
-		
-		audio.clip = sound;
+		audio.clip = Resources.Load(file) as AudioClip;
 		audio.Play();
 	}
 }
