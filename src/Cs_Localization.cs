@@ -29,14 +29,12 @@ public class Cs_Localization : MonoBehaviour
     /// </summary>
     public string GetText(int _textIndex)
     {
-        string str = _GetText(_textIndex, 0, 0, string.Empty);
-        return str;
+        return _GetText(_textIndex, 0, 0, string.Empty);
     }
 
     public string GetText(int _textIndex, int value, int value2)
     {
-        string str = _GetText(_textIndex, value, value2, string.Empty);
-        return str;
+        return _GetText(_textIndex, value, value2, string.Empty);
     }
 
     /// <summary>
@@ -44,8 +42,7 @@ public class Cs_Localization : MonoBehaviour
     /// </summary>
     public string GetText(int _textIndex, int value, string str_value3)
     {
-        string str = _GetText(_textIndex, value, 0, str_value3);
-        return str;
+        return _GetText(_textIndex, value, 0, str_value3);
     }
     
     
@@ -418,9 +415,7 @@ public class Cs_Localization : MonoBehaviour
     {
         if (index >= 1 && index <= Global.MaxCharacterCount)
         {
-            string value = string.Empty;
-            value = sz_Text[index + 100].Split('@')[UserInfo.Instance.MY_REGION.Equals("Korean") ? 0 : 1];
-            return value;
+            return sz_Text[index + 100].Split('@')[UserInfo.Instance.MY_REGION.Equals("Korean") ? 0 : 1];
         }
 
         return string.Empty;
@@ -432,9 +427,7 @@ public class Cs_Localization : MonoBehaviour
     /// </summary>
     public string m_GetCharacterName(int index)
     {
-        string value = string.Empty;
-        value = GetText(index + 100);
-        return value;
+        return GetText(index + 100);
     }
 
     #region Awake
