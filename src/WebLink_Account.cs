@@ -63,18 +63,18 @@ public class WebLink_Account : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return false;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return false;
         }
 		
@@ -163,18 +163,18 @@ public class WebLink_Account : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return false;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return false;
         }
 		
@@ -244,18 +244,18 @@ public class WebLink_Account : MonoBehaviour {
 				}
 				else
 				{
-					RequestExceptionTimeout (err, (string)myClassName.Name);
+					RequestExceptionTimeout (err, myClassName.Name);
 				}
 			}
 			else
 			{
-                RequestWebException (err, (string)myClassName.Name);
+                RequestWebException (err, myClassName.Name);
 			}			
 			return;
 		}
         catch (Exception err)
         {
-			RequestSystemException (err, (string)myClassName.Name);
+			RequestSystemException (err, myClassName.Name);
             return;
         }
 		
