@@ -981,13 +981,9 @@ public class BossInfo : MonoBehaviour
 
     int GetShieldPosIndex(int firstRand, int secondRand)
     {
-        int iReturnValue = 0;
-
         // Converts a one-based tile number to an index into g_TileObject. For example, row 0, slot
         // 1 gives 21 - 1 = 20.
-        iReturnValue = iUseShieldIndex[firstRand, secondRand] - 1;
-
-        return iReturnValue;
+        return iUseShieldIndex[firstRand, secondRand] - 1;
     }
 
     IEnumerator BossDie(float delay)
